@@ -1,0 +1,57 @@
+using System;
+using valreza.Installer.Interfaces.Guard;
+using valreza.Installer.Logging;
+using valreza.Installer.ProgressGuard.Events;
+using valreza.Installer.ProgressGuard.UserContorls.ManuelleInstallation.UcCaptureThisLizenz.UcCaptureThisLizenzRules;
+using log4net;
+
+namespace valreza.Installer.ProgressGuard.UserContorls.ManuelleInstallation.UcCaptureThisLizenz
+{
+    /// <summary>
+    /// Allows the licence step to move on once the licence-exists rule is valid.
+    /// </summary>
+    public class GuardUcCaptureThisLizenz : IGuardUc
+    {
+        private static readonly ILog Log = LogManager.GetLogger("GuardUcCaptureThisLizenz");
+
+        public GuardUcCaptureThisLizenz()
+        {
+            try
+            {
+                // The step starts blocked until the rule reports a valid result.
+                UcProgressAllowed = false;
+                ValidationCaptureThisLizenzExist = new GuardCaptureThisLizenzExist();
+                ValidationCaptureThisLizenzExist.OnCheckValidation += SwitchProgressAllowed;
+            }
+            catch (Exception ex)
+            {
+                LoggingInstaller.LogError(ex, Log);
+            }
+        }
+
+        public GuardCaptureThisLizenzExist ValidationCaptureThisLizenzExist;
+        public event EventHandler<EventArgs> OnProgressAllowed;
+
+        public bool UcProgressAllowed { get; set; }
+
+        public void SwitchProgressAllowed(object sender, EventArgs e)
+        {
+            try
+            {
+                // Only a GuardValidationEvent updates the state; an exact type match means
+                // subclasses are ignored too.
+                if (e.GetType() != typeof(GuardValidationEvent)) return;
+                var evnt = (GuardValidationEvent)e;
+
+                // The value is read from the rule itself, not from the event, so it always
+                // reflects the rule's latest state.
+                UcProgressAllowed = ValidationCaptureThisLizenzExist.RuleIsValid;
+                OnProgressAllowed?.Invoke(this, evnt);
+            }
+            catch (Exception ex)
+            {
+                LoggingInstaller.LogError(ex, Log);
+            }
+        }
+    }
+}

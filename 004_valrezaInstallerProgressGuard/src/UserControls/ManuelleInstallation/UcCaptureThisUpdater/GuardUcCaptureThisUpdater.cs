@@ -1,0 +1,81 @@
+using System;
+using valreza.Installer.Interfaces.Guard;
+using valreza.Installer.Logging;
+using valreza.Installer.ProgressGuard.Events;
+using valreza.Installer.ProgressGuard.UserControls.ManuelleInstallation.UcCaptureThisUpdater.UcCaptureThisUpdaterRules;
+using log4net;
+
+namespace valreza.Installer.ProgressGuard.UserControls.ManuelleInstallation.UcCaptureThisUpdater
+{
+  public class GuardUcCaptureThisUpdater:Interfaces.Guard.IGuardUc
+  {
+    /// <summary>
+    /// Shared by both handlers below, so errors from either rule end up under this class's logger.
+    /// </summary>
+    private static readonly ILog Log = LogManager.GetLogger(nameof(GuardUcCaptureThisUpdater)) ;
+    /// <summary>
+    /// Validation Test auf "Updated"
+    /// </summary>
+    public GuardCaptureThisUpdated ValidationCaptureThisUpdated;
+
+    /// <summary>
+    /// Validation Test auf die "UpdaterExe"
+    /// </summary>
+    public GuardCaptureThisUpdaterExist ValidationCaptureThisUpdaterExist;
+
+    public event EventHandler<EventArgs> OnProgressAllowed;
+
+    public bool UcProgressAllowed { get; set; }
+
+    /// <summary>
+    /// Starts with progress blocked. Both rules report to the same handler, so any rule event
+    /// re-evaluates the step.
+    /// </summary>
+    public GuardUcCaptureThisUpdater()
+    {
+      try
+      {
+        UcProgressAllowed = false;
+
+        //Validator for Flag "Updated"
+        ValidationCaptureThisUpdated = new GuardCaptureThisUpdated();
+        // Subscribe before anything calls CheckValidation, or the first result never reaches the
+        // wizard.
+        ValidationCaptureThisUpdated.OnCheckValidation += SwitchProgressAllowed;
+
+        //Validator for Flag "UpdaterExe"
+        ValidationCaptureThisUpdaterExist = new GuardCaptureThisUpdaterExist();
+        ValidationCaptureThisUpdaterExist.OnCheckValidation += SwitchProgressAllowed;
+
+      }
+      catch (Exception e)
+      {
+        e.LogError(Log);
+      }
+    }
+
+    /// <summary>
+    /// Runs whenever either rule reports. Only the "Updated" rule decides the outcome; an event
+    /// from the "UpdaterExe" rule just re-reads it and re-raises.
+    /// </summary>
+    public void SwitchProgressAllowed(object sender, EventArgs e)
+    {
+      try
+      {
+        // Exact type match, so a subclass of GuardValidationEvent is ignored as well.
+        if (e.GetType() != typeof(GuardValidationEvent)) return;
+        var ev = (GuardValidationEvent)e;
+        // The "UpdaterExe" rule does not affect this value.
+        UcProgressAllowed = ValidationCaptureThisUpdated.RuleIsValid;
+
+        // Forwards the rule's event args, so listeners get the rule's InfoText and validity, not a
+        // new object.
+        OnProgressAllowed?.Invoke(this, ev);
+      }
+      catch (Exception ex)
+      {
+        ex.LogError( Log);
+      }
+    }
+  }
+}

@@ -1,0 +1,347 @@
+using valreza.Installer.Logging;
+using log4net;
+using System;
+using System.Collections.Generic;
+using System.Configuration.Install;
+using System.IO;
+using System.Linq;
+using System.ServiceProcess;
+using System.Threading;
+
+namespace valreza.Installer.Services
+{
+    /// <summary>
+    /// Installs, starts and removes the fixed set of workflow services. State is held in static
+    /// fields, so calls must not overlap.
+    /// </summary>
+    public static class ServiceController
+    {
+        /// <summary>
+        /// The logging
+        /// </summary>
+        private static readonly ILog Log = LogManager.GetLogger("ServiceController");
+
+        /// <summary>
+        /// The parameters
+        /// </summary>
+        private static string _params;
+
+        /// <summary>
+        /// The service list
+        /// </summary>
+        private static List<ValrezaService> _serviceList;
+
+        /// <summary>
+        /// Lists the composer.
+        /// </summary>
+        private static void ListComposer()
+        {
+            // Order here is the install order and the progress order; ServiceGuard comes last.
+            _serviceList.Add(new ValrezaService
+            {
+                Name = "VALREZA-Supervisor",
+                Path = @"valreza.Workflow.Services.Supervisor.Host.exe"
+            });
+
+            _serviceList.Add(new ValrezaService
+            {
+                Name = "VALREZA-Observation",
+                Path = @"valreza.Workflow.Services.Observation.Host.exe"
+            });
+
+            _serviceList.Add(new ValrezaService
+            {
+                Name = "VALREZA-Input",
+                Path = @"valreza.Workflow.Services.Station.Input.exe"
+            });
+
+            _serviceList.Add(new ValrezaService
+            {
+                Name = "VALREZA-OCR1",
+                Path = @"valreza.Workflow.Services.Station.Ocr.exe"
+            });
+
+            _serviceList.Add(new ValrezaService
+            {
+                Name = "VALREZA-Erkennung1",
+                Path = @"valreza.Workflow.Services.Station.Recognition.exe"
+            });
+
+            // Two services share one executable and differ only by service name.
+            _serviceList.Add(new ValrezaService
+            {
+                Name = "VALREZA-Statistic1",
+                Path = @"valreza.Workflow.Services.Statistic.exe"
+            });
+
+            _serviceList.Add(new ValrezaService
+            {
+                Name = "VALREZA-Statistic2",
+                Path = @"valreza.Workflow.Services.Statistic.exe"
+            });
+
+            // This path ends with a trailing space, which becomes part of the combined path.
+            _serviceList.Add(new ValrezaService
+            {
+                Name = "VALREZA-Export",
+                Path = @"valreza.Workflow.Services.Station.Export.exe "
+            });
+
+            _serviceList.Add(new ValrezaService
+            {
+                Name = @"VALREZA-ServiceGuard",
+                Path = @"valreza.ServiceGuard.exe"
+            });
+        }
+
+        /// <summary>
+        /// Installs the specified install path.
+        /// </summary>
+        /// <param name="installPath">The install path.</param>
+        /// <param name="progress">The progress.</param>
+        /// <param name="dbServer">The database server.</param>
+        /// <param name="dbDatabase">The database database.</param>
+        /// <param name="dbUser">The database user.</param>
+        /// <param name="dbUserPassword">The database user password.</param>
+        /// <param name="dbPort">The database port.</param>
+        /// <param name="dbWf">The database wf.</param>
+        public static void Install(string installPath, IProgress<int> progress, string dbServer, string dbDatabase, string dbUser, string dbUserPassword, string dbPort, string dbWf)
+        {
+            try
+            {
+                _serviceList = new List<ValrezaService>();
+                ListComposer();
+
+                // Must run before the loop; StartService appends _params to every service command
+                // line.
+                ParamsComposer(dbServer, dbDatabase, dbUser, dbUserPassword, dbPort, dbWf);
+
+                int actualServiceToInstall = 0;
+                foreach (var actualService in _serviceList)
+                {
+                    try
+                    {
+                        // Services already present are skipped and not counted, so progress
+                        // reports only the newly installed ones.
+                        if (ServiceExists(actualService.Name))
+                        {
+                            continue;
+                        }
+
+                        // Process installer with Local System; the overload below runs the
+                        // services under a given user instead.
+                        LoggingInstaller.LogDebug("Starting: " + actualService.Name, null);
+                        var serviceProcessInstaller = new ServiceProcessInstaller
+                        {
+                            Account = ServiceAccount.LocalSystem
+                        };
+
+                        StartService(installPath, actualService, serviceProcessInstaller);
+
+                        // Reports a running count: 1 after the first new service, 2 after the
+                        // second, and so on.
+                        progress.Report(actualServiceToInstall = actualServiceToInstall + 1);
+                    }
+                    catch (Exception exception)
+                    {
+                        // A failure on one service is logged and the loop goes on with the next.
+                        LoggingInstaller.LogError(exception, Log);
+                    }
+                }
+                Thread.Sleep(500);
+            }
+            catch (Exception exception)
+            {
+                LoggingInstaller.LogError(exception, Log);
+            }
+        }
+
+        /// <summary>
+        /// Same as the Local System overload, but the services log on as the given user. That user
+        /// needs the log-on-as-a-service right (see GrantUserLogOnAsAService).
+        /// </summary>
+        public static void Install(string installPath, IProgress<int> progress, string dbServer, string dbDatabase, string dbUser, string dbUserPassword, string dbPort, string dbWf, string serviceUserName, string serviceUserPassword)
+        {
+            try
+            {
+                _serviceList = new List<ValrezaService>();
+                ListComposer();
+
+                ParamsComposer(dbServer, dbDatabase, dbUser, dbUserPassword, dbPort, dbWf);
+
+                int actualServiceToInstall = 0;
+                foreach (var actualService in _serviceList)
+                {
+                    try
+                    {
+                        if (ServiceExists(actualService.Name))
+                        {
+                            continue;
+                        }
+
+                        LoggingInstaller.LogDebug("Starting: " + actualService.Name, null);
+                        var serviceProcessInstaller = new ServiceProcessInstaller
+                        {
+                            Account = ServiceAccount.User,
+                            Username = serviceUserName,
+                            Password = serviceUserPassword
+                        };
+
+                        StartService(installPath, actualService, serviceProcessInstaller);
+
+                        progress.Report(actualServiceToInstall = actualServiceToInstall + 1);
+                    }
+                    catch (Exception exception)
+                    {
+                        LoggingInstaller.LogError(exception, Log);
+                    }
+                }
+                Thread.Sleep(500);
+            }
+            catch (Exception exception)
+            {
+                LoggingInstaller.LogError(exception, Log);
+            }
+        }
+
+        /// <summary>
+        /// Starts the service.
+        /// </summary>
+        /// <param name="installPath">The install path.</param>
+        /// <param name="service">The service.</param>
+        /// <param name="serviceProcessInstaller">The service process installer.</param>
+        private static void StartService(string installPath, ValrezaService service, ServiceProcessInstaller serviceProcessInstaller)
+        {
+            try
+            {
+                var serviceInstaller = new ServiceInstaller();
+                // The command line is the executable path followed by the parameters, for example
+                // "C:\app\valreza.Workflow.Services.Statistic.exe /DB="..." /Port=5432 /WF=...".
+                // The path is not quoted, so a path with spaces splits.
+                string path = "/assemblypath=" + Path.Combine(installPath, service.Path) + " " + _params;
+                string[] allParams = { path };
+
+                LoggingInstaller.LogDebug("Servicepath: " + Path.Combine(installPath, service.Path), null);
+
+                var context = new InstallContext("", allParams);
+                serviceInstaller.Context = context;
+                serviceInstaller.DisplayName = service.Name;
+                serviceInstaller.Description = service.Name;
+                serviceInstaller.ServiceName = service.Name;
+                serviceInstaller.StartType = ServiceStartMode.Automatic;
+                // Setting Parent makes the process installer's account apply to this service.
+                serviceInstaller.Parent = serviceProcessInstaller;
+
+                var savedState = new System.Collections.Specialized.ListDictionary();
+
+                serviceInstaller.Install(savedState);
+
+                var serviceController = new System.ServiceProcess.ServiceController(service.Name);
+                // Install and start are separate steps; failures in either are logged and not
+                // thrown, so the caller counts the service as done.
+                serviceController.Start();
+            }
+            catch (Exception exception)
+            {
+                LoggingInstaller.LogError(exception, Log);
+            }
+        }
+
+        /// <summary>
+        /// Uninstalls this instance.
+        /// </summary>
+        public static void Uninstall()
+        {
+            try
+            {
+                _serviceList = new List<ValrezaService>();
+                ListComposer();
+                // ServiceGuard is already in the list from ListComposer; the second entry is
+                // skipped once the first has removed the service.
+                _serviceList.Add(new ValrezaService
+                {
+                    Name = @"VALREZA-ServiceGuard",
+                    Path = @"valreza.ServiceGuard.exe"
+                });
+
+                foreach (ValrezaService actualService in _serviceList)
+                {
+                    try
+                    {
+                        // Only installed services are removed; missing ones are passed over
+                        // without an error.
+                        if (!ServiceExists(actualService.Name))
+                        {
+                            continue;
+                        }
+
+                        LoggingInstaller.LogInfo(@"Uninstall " + actualService.Name, null);
+
+                        var itk = new ServiceInstaller();
+                        var context = new InstallContext("<<log file path>>", null);
+                        itk.Context = context;
+                        itk.ServiceName = actualService.Name;
+
+                        itk.Uninstall(null);
+                    }
+                    catch (Exception exception)
+                    {
+                        LoggingInstaller.LogError(exception, Log);
+                    }
+                }
+            }
+            catch (Exception exception)
+            {
+                LoggingInstaller.LogError(exception, Log);
+            }
+        }
+
+        /// <summary>
+        /// Paramses the composer.
+        /// </summary>
+        /// <param name="dbServer">The database server.</param>
+        /// <param name="dbDatabase">The database database.</param>
+        /// <param name="dbUser">The database user.</param>
+        /// <param name="dbUserPassword">The database user password.</param>
+        /// <param name="dbPort">The database port.</param>
+        /// <param name="dbWf">The database wf.</param>
+        private static void ParamsComposer(string dbServer, string dbDatabase, string dbUser, string dbUserPassword, string dbPort, string dbWf)
+        {
+            try
+            {
+                // Values are joined in as given, without quoting, so a ';' in a value changes the
+                // connection string.
+                string dataSource = "Data Source=" + dbServer + ";Initial Catalog=" + dbDatabase;
+                string auth = "User Id=" + dbUser + ";Password=" + dbUserPassword;
+                // The connection string is wrapped in double quotes so it stays one /DB argument.
+                string ado = "/DB=\"" + dataSource + ";Persist Security Info=True;" + auth + "\"";
+                _params = ado + " /Port=" + dbPort + " /WF=" + dbWf;
+            }
+            catch (Exception exception)
+            {
+                LoggingInstaller.LogError(exception, Log);
+            }
+        }
+
+        /// <summary>
+        /// Services the exists.
+        /// </summary>
+        /// <param name="serviceName">Name of the service.</param>
+        /// <returns></returns>
+        private static bool ServiceExists(string serviceName)
+        {
+            try
+            {
+                // Name comparison is exact and case-sensitive. If the lookup fails, the method
+                // returns false and the caller treats the service as absent.
+                return System.ServiceProcess.ServiceController.GetServices().Any(serviceController => serviceController.ServiceName.Equals(serviceName));
+            }
+            catch (Exception exception)
+            {
+                LoggingInstaller.LogError(exception, Log);
+            }
+
+            return false;
+        }
+    }
+}

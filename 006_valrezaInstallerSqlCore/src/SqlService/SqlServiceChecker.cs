@@ -1,0 +1,120 @@
+using System;
+using System.ServiceProcess;
+using System.Threading.Tasks;
+using valreza.Installer.Logging;
+using log4net;
+
+namespace valreza.Installer.SqlCore.SqlService
+{
+  /// <summary>
+  /// Reports the state of the first local service whose name contains "MSSQL".
+  /// </summary>
+  public class SqlServiceChecker
+  {
+
+    private static readonly ILog Log = LogManager.GetLogger("SqlHelpers");
+
+    public async Task<SqlServiceStatus> CheckSqlServiceExists()
+    {
+      SqlServiceStatus sqlServiceStatus = null;
+      try
+      {
+        // Service enumeration runs on a worker thread so that callers awaiting it are not blocked.
+        var svcs = await GetServices();
+        foreach (var svc in svcs)
+        {
+          try
+          {
+            // Contains is case-sensitive and matches any name holding "MSSQL"; the first match in
+            // enumeration order decides, so with several instances the result follows that order.
+            if (!svc.ServiceName.Contains("MSSQL"))
+            {
+              continue;
+            }
+            switch (svc.Status)
+            {
+              case ServiceControllerStatus.ContinuePending:
+                sqlServiceStatus = new SqlServiceStatus
+                {
+                  Description = $"SQL-Server Dienst ContinuePending",
+                  Status = (ValrezaServiceControllerStatus)svc.Status
+                };
+                return sqlServiceStatus;
+
+              case ServiceControllerStatus.Paused:
+                sqlServiceStatus = new SqlServiceStatus
+                {
+                  Description = $"Lokaler SQL-Server Dienst installiert, jedoch pausiert",
+                  Status = (ValrezaServiceControllerStatus)svc.Status
+                };
+                return sqlServiceStatus;
+              case ServiceControllerStatus.PausePending:
+                sqlServiceStatus = new SqlServiceStatus
+                {
+                  Description = $"SQL-Server Dienst PausePending",
+                  Status = (ValrezaServiceControllerStatus)svc.Status
+                };
+                return sqlServiceStatus;
+              case ServiceControllerStatus.Running:
+                sqlServiceStatus = new SqlServiceStatus
+                {
+                  Description = $"Lokaler SQL-Server Dienst ist installiert und läuft",
+                  Status = (ValrezaServiceControllerStatus)svc.Status
+                };
+                return sqlServiceStatus;
+              case ServiceControllerStatus.StartPending:
+                sqlServiceStatus = new SqlServiceStatus
+                {
+                  Description = $"SQL-Server Dienst StartPending",
+                  Status = (ValrezaServiceControllerStatus)svc.Status
+                };
+                return sqlServiceStatus;
+              case ServiceControllerStatus.Stopped:
+                sqlServiceStatus = new SqlServiceStatus
+                {
+                  Description = $"Lokaler SQL-Server Dienst installiert, jedoch gestoppt",
+                  Status = (ValrezaServiceControllerStatus)svc.Status
+                };
+                return sqlServiceStatus;
+              case ServiceControllerStatus.StopPending:
+                sqlServiceStatus = new SqlServiceStatus
+                {
+                  Description = $"SQL-Server Dienst StopPending",
+                  Status = (ValrezaServiceControllerStatus)svc.Status
+                };
+                return sqlServiceStatus;
+              default:
+                continue;
+
+
+            }
+          }
+          catch (Exception e)
+          {
+            LoggingInstaller.LogError(e, Log);
+          }
+        }
+        // Reached only when no matching service returned a status, so UnInstalled also covers
+        // services whose status query failed.
+        sqlServiceStatus = new SqlServiceStatus
+        {
+          Description = $"SQL-Server Dienst nicht installiert",
+          Status = ValrezaServiceControllerStatus.UnInstalled
+        };
+      }
+      catch (Exception e)
+      {
+        LoggingInstaller.LogError(e, Log);
+      }
+      // Null when listing the services failed.
+      return sqlServiceStatus;
+    }
+
+    private async Task<ServiceController[]> GetServices()
+    {
+      return await Task.Run(() => ServiceController.GetServices());
+    }
+
+
+  }
+}
