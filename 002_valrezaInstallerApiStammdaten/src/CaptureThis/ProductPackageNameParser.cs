@@ -59,10 +59,8 @@ namespace valreza.Installer.Api.Stammdaten.CaptureThis
 
         private bool CheckIsFullVersion(string fileName)
         {
-            // Drops the last three characters, assuming a three-letter extension: "update.zip"
-            // gives "update." and therefore counts as full, while "update.7z" gives "update" and
-            // counts as an update.
-            if (!fileName.Substring(0, fileName.Length - 3).ToLower().Equals("update"))
+            // The extension is dropped first: "Update.zip" and "Update.7z" both count as an update.
+            if (!Path.GetFileNameWithoutExtension(fileName).ToLower().Equals("update"))
                 return true;
 
             return false;

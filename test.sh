@@ -1,0 +1,16 @@
+#!/bin/bash
+# Builds every project and runs the tests under Mono; prints "N passed, N failed".
+set -e
+cd "$(dirname "$0")"
+dotnet build valreza.Installer.slnx -nologo -v q
+set +e
+mono ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe \
+    tests/bin/Debug/net48/valreza.Installer.Tests.dll -noshadow | tee /tmp/valreza-tests.log
+rc=${PIPESTATUS[0]}
+summary=$(grep -E "Total: [0-9]+" /tmp/valreza-tests.log | tail -1)
+total=$(echo "$summary" | sed -E 's/.*Total: ([0-9]+).*/\1/')
+failed=$(echo "$summary" | sed -E 's/.*Failed: ([0-9]+).*/\1/')
+errors=$(echo "$summary" | sed -E 's/.*Errors: ([0-9]+).*/\1/')
+skipped=$(echo "$summary" | sed -E 's/.*Skipped: ([0-9]+).*/\1/')
+echo "$((total - failed - skipped)) passed, $((failed + errors)) failed, $skipped skipped"
+exit $rc
