@@ -3,6 +3,7 @@
 set -e
 cd "$(dirname "$0")"
 dotnet build valreza.Installer.slnx -nologo -v q
+stubs/start-standins.sh
 set +e
 mono ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe \
     tests/bin/Debug/net48/valreza.Installer.Tests.dll -noshadow | tee /tmp/valreza-tests.log
