@@ -97,7 +97,7 @@ namespace valreza.Installer.ProgressGuard.Sql.SqlRules
             IsSqlServiceRunning = false;
             IsSqlServerExisting = true;
             break;
-          case ValrezaServiceControllerStatus.ServiceNotExistingOnHost:
+          case ValrezaServiceControllerStatus.UnInstalled:
             IsSqlServiceRunning = false;
             IsSqlServerExisting = false;
             break;
