@@ -20,3 +20,16 @@ if ! listening 1433; then
         --data "$run/sqlserver-data") > "$run/sqlserver.log" 2>&1 < /dev/null &
     wait_for 1433 || exit 1
 fi
+
+# the package folder and the FTP server (vsftpd) on 21
+if [ ! -d "$run/ftp/Versionen" ]; then
+    rm -rf "$run/ftp" && mkdir -p "$run/ftp"
+    Product/build-packages.sh "$run/ftp" || exit 1
+    chmod -R a+rX,go-w "$run/ftp"
+fi
+if ! listening 21; then
+    mkdir -p "$run/vsftpd-empty"
+    sed "s#@RUN@#$run#g" Ftp/vsftpd.conf > "$run/vsftpd.conf"
+    /usr/sbin/vsftpd "$run/vsftpd.conf" > "$run/vsftpd.out" 2>&1 < /dev/null &
+    wait_for 21 || exit 1
+fi

@@ -301,8 +301,8 @@ namespace valreza.Installer.WinForm.Forms
                     LoggingInstaller.LogDebug("Es wurde ein neues Manifest geladen", Log);
                     CaptureThisManifest = new Manifest();
                     DebuggerHelper.FillDefaultDebuggerManifestData(CaptureThisManifest);
-                    var captureThisConfig = new CaptureThisConfig();
-                    CaptureThisManifest.Config = captureThisConfig.Config();
+                    var captureThisConfig = new GlobalConfig.CaptureThisInstallerConfig();
+                    CaptureThisManifest.Config = captureThisConfig.GetInstallerConfig();
                 }
             }
             catch (Exception e)
