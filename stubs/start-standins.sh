@@ -25,6 +25,7 @@ fi
 if [ ! -d "$run/ftp/Versionen" ]; then
     rm -rf "$run/ftp" && mkdir -p "$run/ftp"
     Product/build-packages.sh "$run/ftp" || exit 1
+    mkdir -p "$run/ftp/3rd Tools" && cp SevenZip/bin/Debug/net48/7za.exe "$run/ftp/3rd Tools/"
     chmod -R a+rX,go-w "$run/ftp"
 fi
 if ! listening 21; then
@@ -32,4 +33,11 @@ if ! listening 21; then
     sed "s#@RUN@#$run#g" Ftp/vsftpd.conf > "$run/vsftpd.conf"
     /usr/sbin/vsftpd "$run/vsftpd.conf" > "$run/vsftpd.out" 2>&1 < /dev/null &
     wait_for 21 || exit 1
+fi
+
+# the download API stand-in on 8089, serving the same package folder
+if ! listening 8089; then
+    (exec mono "$stubs/DownloadApi/bin/Debug/net48/DownloadApiStandIn.exe" --port 8089 --root "$run/ftp") \
+        > "$run/downloadapi.log" 2>&1 < /dev/null &
+    wait_for 8089 || exit 1
 fi

@@ -42,6 +42,11 @@ namespace valreza.Installer.Helper.Download
         /// </summary>
         public void CreateVersionsList()
         {
+            if (UseApi(() => VersionenList = FullNewestFirst(_apiClient.GetCaptureThisVersions().Versionen)))
+            {
+                VersionsListCreatedSuccess = true;
+                return;
+            }
             try
             {
                 var versions = new List<CaptureThisVersion>();
@@ -50,7 +55,7 @@ namespace valreza.Installer.Helper.Download
                     foreach (var (line, size) in ListFtpFolder(folder.Path))
                         versions.Add(new CaptureThisVersion(line, folder.Path, '_', size));
                 }
-                VersionenList = new CaptureThisVersionContainer { Versionen = versions.Where(v => v.ProductName != null && v.GetFileItem() != null).ToList() }.SortbyDate();
+                VersionenList = FullNewestFirst(versions);
                 VersionsListCreatedSuccess = true;
             }
             catch (Exception e)
@@ -61,6 +66,20 @@ namespace valreza.Installer.Helper.Download
 
         public void CreateDatabasesList()
         {
+            if (UseApi(() => DatabaseList = _apiClient.GetPartnerDatenbanken().Datenbanken.Select(d => new PreparedProductDatabase
+                {
+                    FileName = d.FileName,
+                    FullName = d.FullName,
+                    FilePath = d.FilePath,
+                    ProductName = d.ProductName,
+                    FileVersionNumber = d.FileVersionNumber,
+                    Extentsion = d.Extentsion,
+                    Size = d.Size
+                }).Where(d => Version.TryParse(d.FileVersionNumber, out _)).ToList()))
+            {
+                DatabaseListCreatedSuccess = true;
+                return;
+            }
             try
             {
                 var folder = Config.FtpPath.PartnerDatenbank.Path;
@@ -78,6 +97,29 @@ namespace valreza.Installer.Helper.Download
             catch (Exception e)
             {
                 FailedOverFtp(e);
+            }
+        }
+
+        private static List<CaptureThisVersion> FullNewestFirst(List<CaptureThisVersion> versions) =>
+            new CaptureThisVersionContainer { Versionen = versions.Where(v => v.ProductName != null && v.GetFileItem() != null).ToList() }.SortbyDate();
+
+        /// <summary>
+        /// With UseApi the list comes from the download API; false when it is not used or failed,
+        /// so the list comes from the FTP server.
+        /// </summary>
+        private bool UseApi(Action readList)
+        {
+            if (!Config.Api.UseApi || _apiClient == null) return false;
+            try
+            {
+                readList();
+                return true;
+            }
+            catch (Exception e)
+            {
+                ApiConnectionFailed = true;
+                LoggingInstaller.LogError(e, Log);
+                return false;
             }
         }
 
