@@ -4,6 +4,12 @@ set -e
 cd "$(dirname "$0")"
 dotnet build valreza.Installer.slnx -nologo -v q
 stubs/start-standins.sh
+# the wizard's tests open windows: without a display they get one from Xvfb
+if [ -z "$DISPLAY" ]; then
+    Xvfb :97 -screen 0 1280x1024x24 > /dev/null 2>&1 < /dev/null &
+    export DISPLAY=:97
+    sleep 1
+fi
 set +e
 mono ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe \
     tests/bin/Debug/net48/valreza.Installer.Tests.dll -noshadow | tee /tmp/valreza-tests.log

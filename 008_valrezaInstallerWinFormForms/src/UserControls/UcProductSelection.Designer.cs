@@ -253,7 +253,6 @@ namespace valreza.Installer.WinForm.Forms.UserControls
             this.CboVersion.Properties.DisplayMember = "VersionsNummer";
             this.CboVersion.Properties.PopupFormSize = new System.Drawing.Size(500, 160);
             this.CboVersion.Properties.PopupSizeable = false;
-            this.CboVersion.Properties.ValueMember = "VersionsNummer";
             this.CboVersion.Properties.View = this.CboVersionView;
             this.CboVersion.Size = new System.Drawing.Size(500, 32);
             this.CboVersion.TabIndex = 6;

@@ -373,7 +373,7 @@ namespace valreza.Installer.WinForm.Forms.UserControls
                 _sqlCore.SqlDatabaseTasks.DropDatabase(DatabaseName);
                 return _sqlCore.SqlDatabaseTasks.RestoreDatabase(DatabaseName, DatabaseInstallationsPath,
                                                                  DatabaseRestorePath,
-                                                                 overwrite: true);
+                                                                 withReplace: true);
             }
             catch (Exception e)
             {
@@ -460,15 +460,15 @@ namespace valreza.Installer.WinForm.Forms.UserControls
             try
             {
                 SqlCore.SqlCore.CreateUserAndLogin createUserAndLogin =
-                    SqlCore.SqlCore.CreateUserAndLogin.MemberOfSpecialSqlRoles;
+                    SqlCore.SqlCore.CreateUserAndLogin.Both;
 
                 SqlData sqlData = CaptureThisManifest.SqlData;
-                // When the product login is the admin login itself, it gets all SQL roles. The
-                // admin password is copied into the shared SqlData, replacing CtLoginPassword for
-                // any later reader of the manifest.
+                // When the product login is the admin login itself, the login exists already, so
+                // only its user is set on the database. The admin password is copied into the
+                // shared SqlData, replacing CtLoginPassword for any later reader of the manifest.
                 if (String.Equals(sqlData.AdminLoginName, sqlData.CtLoginName, StringComparison.InvariantCultureIgnoreCase))
                 {
-                    createUserAndLogin = SqlCore.SqlCore.CreateUserAndLogin.MemberOfAllSqlRoles;
+                    createUserAndLogin = SqlCore.SqlCore.CreateUserAndLogin.SetUserOnDataBaseOnly;
                     sqlData.CtLoginPassword = sqlData.AdminLoginPassword;
                 }
                 

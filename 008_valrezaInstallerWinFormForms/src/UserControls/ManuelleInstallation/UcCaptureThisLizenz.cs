@@ -8,7 +8,7 @@ using valreza.Installer.Interfaces.Enums;
 using valreza.Installer.Logging;
 using valreza.Installer.WinForm.Events;
 using log4net;
-using GuardUcCaptureThisLizenz = valreza.Installer.ProgressGuard.UserContorls.ManuelleInstallation.UcCaptureThisLizenz.GuardUcCaptureThisLizenz;
+using GuardUcCaptureThisLizenz = valreza.Installer.ProgressGuard.UserControls.ManuelleInstallation.UcCaptureThisLizenz.GuardUcCaptureThisLizenz;
 
 namespace valreza.Installer.WinForm.Forms.UserControls.ManuelleInstallation
 {

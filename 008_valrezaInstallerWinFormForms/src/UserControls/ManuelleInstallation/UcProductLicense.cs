@@ -7,7 +7,7 @@ using valreza.Installer.Helper;
 using valreza.Installer.Helper.Manifest;
 using valreza.Installer.Interfaces.Enums;
 using valreza.Installer.Logging;
-using valreza.Installer.ProgressGuard.UserControls.ManuelleInstallation;
+using GuardUcCaptureThisLizenz = valreza.Installer.ProgressGuard.UserControls.ManuelleInstallation.UcCaptureThisLizenz.GuardUcCaptureThisLizenz;
 using valreza.Installer.WinForm.Events;
 using DevExpress.XtraEditors;
 using log4net;
@@ -30,12 +30,12 @@ namespace valreza.Installer.WinForm.Forms.UserControls.ManuelleInstallation
         /// </summary>
         private readonly Timer _checkProcessTimer = new Timer(2000);
         private Process _captureThisLizenzProcess;
-        private UcCaptureThisLizenz.GuardUcCaptureThisLizenz _currentGuardUc;
+        private GuardUcCaptureThisLizenz _currentGuardUc;
 
         #endregion
         #region Public Constructor
 
-        public UcProductLicense(Manifest captureThisManifest, UcCaptureThisLizenz.GuardUcCaptureThisLizenz guardUcCaptureThisLizenz)
+        public UcProductLicense(Manifest captureThisManifest, GuardUcCaptureThisLizenz guardUcCaptureThisLizenz)
         {
             _currentGuardUc = guardUcCaptureThisLizenz;
             CaptureThisManifest = captureThisManifest;

@@ -1,0 +1,14 @@
+#!/bin/bash
+# Starts the installer on this machine: builds it if needed, starts the stand-ins (SQL Server,
+# FTP, download API), gives it a display from Xvfb when there is none, and runs it from its
+# output folder, where it reads CaptureThisConfig.json and writes Download/ and log/.
+cd "$(dirname "$0")"
+out=008_valrezaInstallerWinFormForms/bin/Debug/net48
+[ -f "$out/valreza.Installer.WinForm.exe" ] || dotnet build valreza.Installer.slnx -nologo -v q || exit 1
+stubs/start-standins.sh || exit 1
+if [ -z "$DISPLAY" ]; then
+    Xvfb :99 -screen 0 1280x1024x24 > /dev/null 2>&1 < /dev/null &
+    export DISPLAY=:99
+    sleep 1
+fi
+cd "$out" && exec mono valreza.Installer.WinForm.exe "$@"

@@ -1,0 +1,54 @@
+using System;
+using System.Diagnostics;
+using System.Reflection;
+using System.Runtime.ExceptionServices;
+using System.Threading;
+using System.Windows.Forms;
+
+namespace valreza.Installer.Tests
+{
+    /// <summary>
+    /// Runs the wizard's windows on a UI thread of their own (needs a display, e.g. Xvfb) and
+    /// reads the controls the way a user sees them.
+    /// </summary>
+    public static class Ui
+    {
+        public static void Run(Action body)
+        {
+            Exception error = null;
+            var thread = new Thread(() =>
+            {
+                try
+                {
+                    body();
+                }
+                catch (Exception e)
+                {
+                    error = e;
+                }
+            });
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            if (!thread.Join(TimeSpan.FromMinutes(4))) throw new TimeoutException("UI test did not finish");
+            if (error != null) ExceptionDispatchInfo.Capture(error).Throw();
+        }
+
+        /// <summary>
+        /// Pumps the window messages until the condition holds; false after the timeout.
+        /// </summary>
+        public static bool WaitFor(Func<bool> condition, int seconds = 30)
+        {
+            var watch = Stopwatch.StartNew();
+            while (watch.Elapsed.TotalSeconds < seconds)
+            {
+                Application.DoEvents();
+                if (condition()) return true;
+                Thread.Sleep(20);
+            }
+            return false;
+        }
+
+        public static T Field<T>(object owner, string name) =>
+            (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);
+    }
+}
