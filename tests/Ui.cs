@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Diagnostics;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
@@ -8,15 +9,29 @@ using System.Windows.Forms;
 namespace valreza.Installer.Tests
 {
     /// <summary>
-    /// Runs the wizard's windows on a UI thread of their own (needs a display, e.g. Xvfb) and
-    /// reads the controls the way a user sees them.
+    /// Runs the wizard's windows on one UI thread (needs a display, e.g. Xvfb) and reads the
+    /// controls the way a user sees them. Mono's WinForms marshals to the first UI thread of the
+    /// process, so every UI test runs on that same thread.
     /// </summary>
     public static class Ui
     {
+        private static readonly BlockingCollection<Action> Work = new BlockingCollection<Action>();
+
+        static Ui()
+        {
+            var thread = new Thread(() =>
+            {
+                foreach (var action in Work.GetConsumingEnumerable()) action();
+            }) { IsBackground = true };
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+        }
+
         public static void Run(Action body)
         {
             Exception error = null;
-            var thread = new Thread(() =>
+            var done = new ManualResetEventSlim();
+            Work.Add(() =>
             {
                 try
                 {
@@ -26,10 +41,12 @@ namespace valreza.Installer.Tests
                 {
                     error = e;
                 }
+                finally
+                {
+                    done.Set();
+                }
             });
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
-            if (!thread.Join(TimeSpan.FromMinutes(4))) throw new TimeoutException("UI test did not finish");
+            if (!done.Wait(TimeSpan.FromMinutes(4))) throw new TimeoutException("UI test did not finish");
             if (error != null) ExceptionDispatchInfo.Capture(error).Throw();
         }
 

@@ -1109,7 +1109,7 @@ namespace valreza.Installer.WinForm.Forms
                         _ucDownload.DownloadFinished = false;
                         _enumTabStatus.ToStep = EnumStep.SqlConnection;
                         LblStatusSqlConnection.Font = _defaultBoldFont;
-                        LblStatusDownload.Font = _defaultRegularFont;
+                        LblStatusFinsh.Font = _defaultRegularFont;
                         PlUserControlsMain.Controls.Clear();
                         PlUserControlsMain.Controls.Add(_ucSqlConnection);
                         NextButton.Text = "Weiter";

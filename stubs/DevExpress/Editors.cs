@@ -153,6 +153,20 @@ namespace DevExpress.XtraEditors
 
         public event EventHandler EditValueChanged;
 
+        /// <summary>
+        /// Text set by the program while the user types keeps the caret where it was.
+        /// </summary>
+        public override string Text
+        {
+            get => base.Text;
+            set
+            {
+                var caret = SelectionStart + (value?.Length ?? 0) - base.Text.Length;
+                base.Text = value;
+                if (Focused) SelectionStart = Math.Max(0, Math.Min(caret, Text.Length));
+            }
+        }
+
         protected override void OnTextChanged(EventArgs e)
         {
             base.OnTextChanged(e);

@@ -288,6 +288,7 @@ namespace valreza.Installer.WinForm.Forms.UserControls
                 _downloadOmniPageDone = false;
                 PbCRedDownloadStatus.Image = null;
                 _downloadCRedistributableDone = false;
+                _continueDownload = true;
             }
             catch (Exception ex)
             {

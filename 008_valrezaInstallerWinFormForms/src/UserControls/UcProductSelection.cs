@@ -129,7 +129,7 @@ namespace valreza.Installer.WinForm.Forms.UserControls
                     // database list, and the database selection then fills the version list. Keep
                     // this order or the later GetKeyValue(0) calls find no rows.
                     CboProdukt.EditValue = CboProdukt.Properties.GetKeyValue(0);
-                    CaptureThisManifest.SelectedProduct = CboProdukt.EditValue?.ToString() ?? "";
+                    CaptureThisManifest.SelectedProduct = (CboProdukt.EditValue as Product)?.ProductName ?? "";
                     CboDatenbank.EditValue = CboDatenbank.Properties.GetKeyValue(0);
                     CboVersion.EditValue = CboVersion.Properties.GetKeyValue(0);
 
@@ -314,7 +314,6 @@ namespace valreza.Installer.WinForm.Forms.UserControls
                 var selectedDatabase = CboDatenbank.EditValue as PreparedProductDatabase;
                 if (selectedDatabase != null)
                 {
-                    isDtSourceValid = false;
                     // Only application versions at or above the database version are offered. For
                     // database 2.1, versions 2.1 and 3.0 pass and 2.0 does not.
                     var packages = _listDownloader.VersionenList.Where(x => IsVersionOK(x, selectedDatabase)).ToList();

@@ -472,12 +472,11 @@ namespace valreza.Installer.WinForm.Forms.UserControls
                     sqlData.CtLoginPassword = sqlData.AdminLoginPassword;
                 }
                 
-                _sqlCore.SqlLoginAndUser.CreateLoginAndUser(
+                return _sqlCore.SqlLoginAndUser.CreateLoginAndUser(
                     sqlData.CtLoginName,
                     sqlData.CtLoginPassword,
                     createUserAndLogin,
                     sqlData.DataBase);
-                return true;
             }
             catch (Exception e)
             {
