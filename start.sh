@@ -6,6 +6,8 @@ cd "$(dirname "$0")"
 out=008_valrezaInstallerWinFormForms/bin/Debug/net48
 [ -f "$out/valreza.Installer.WinForm.exe" ] || dotnet build valreza.Installer.slnx -nologo -v q || exit 1
 stubs/start-standins.sh || exit 1
+# the forms' default font, with the metrics their layouts were made for
+export FONTCONFIG_FILE="$(pwd)/stubs/Fonts/fonts.conf"
 if [ -z "$DISPLAY" ]; then
     Xvfb :99 -screen 0 1280x1024x24 > /dev/null 2>&1 < /dev/null &
     export DISPLAY=:99

@@ -4,6 +4,8 @@ set -e
 cd "$(dirname "$0")"
 dotnet build valreza.Installer.slnx -nologo -v q
 stubs/start-standins.sh
+# the forms' default font, with the metrics their layouts were made for
+export FONTCONFIG_FILE="$(pwd)/stubs/Fonts/fonts.conf"
 # the wizard's tests open windows: without a display they get one from Xvfb
 if [ -z "$DISPLAY" ]; then
     Xvfb :97 -screen 0 1280x1024x24 > /dev/null 2>&1 < /dev/null &
