@@ -13,8 +13,9 @@ if [ -z "$DISPLAY" ]; then
     sleep 1
 fi
 set +e
-mono ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe \
-    tests/bin/Debug/net48/valreza.Installer.Tests.dll -noshadow | tee /tmp/valreza-tests.log
+# the runner sits beside the tests, so the wizard's program folder (Download/) is the tests' folder
+cp -n ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/* tests/bin/Debug/net48/
+mono tests/bin/Debug/net48/xunit.console.exe tests/bin/Debug/net48/valreza.Installer.Tests.dll -noshadow | tee /tmp/valreza-tests.log
 rc=${PIPESTATUS[0]}
 summary=$(grep -E "Total: [0-9]+" /tmp/valreza-tests.log | tail -1)
 total=$(echo "$summary" | sed -E 's/.*Total: ([0-9]+).*/\1/')

@@ -34,8 +34,10 @@ namespace valreza.Installer.Tests
                 Assert.Equal(viaFtp.DatabaseList.Select(d => d.ProductName + d.FileVersionNumber + d.Size).OrderBy(x => x),
                     viaApi.DatabaseList.Select(d => d.ProductName + d.FileVersionNumber + d.Size).OrderBy(x => x));
 
-                var apiDown = Lists(new Manifest { Config = Repo.LoadShippedConfig() }, "http://127.0.0.1:9/");
+                var manifestDown = new Manifest { Config = Repo.LoadShippedConfig() };
+                var apiDown = Lists(manifestDown, "http://127.0.0.1:9/");
                 Assert.True(apiDown.ApiConnectionFailed);
+                Assert.False(manifestDown.Config.Api.UseApi);
                 Assert.False(apiDown.FtpConnectionFailed);
                 Assert.True(apiDown.VersionsListCreatedSuccess && apiDown.DatabaseListCreatedSuccess);
                 Assert.Equal(viaFtp.VersionenList.Count, apiDown.VersionenList.Count);

@@ -765,6 +765,7 @@ namespace valreza.Installer.WinForm.Forms
                     // Control.Invoke runs synchronously when called from the UI thread too.
                     LblStatusSqlConnection.Invoke((System.Action)(() => LblStatusSqlConnection.Font = _defaultRegularFont));
                     PbSqlConnection.Invoke((System.Action)(() => PbSqlConnection.Image = Properties.Resources.success));
+                    _ucSqlConnection.SetUcDataIntoManifest();
                 }
 
                 // Guard decides for every state, including the check states. A blocked step
@@ -1050,6 +1051,8 @@ namespace valreza.Installer.WinForm.Forms
                         break;
 
                     case EnumStep.InstallationTarget:
+                        // With an external manifest this is the first page.
+                        if (CaptureThisManifest.ExternesManifest) break;
                         _enumTabStatus.ToStep = EnumStep.SoftwareSelection;
                         LblStatusProdctSelection.Font = _defaultBoldFont;
                         LblStatusInstallationTarget.Font = _defaultRegularFont;

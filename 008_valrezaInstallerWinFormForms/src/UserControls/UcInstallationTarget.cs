@@ -46,7 +46,10 @@ namespace valreza.Installer.WinForm.Forms.UserControls
 
                 InitializeComponent();
 
-                TxtKundenName.Text = @"Name des Assistenten";
+                // The placeholder goes into the manifest through the text box, so it must not
+                // replace a name that an external manifest brings.
+                if (string.IsNullOrWhiteSpace(CaptureThisManifest.NameOfAssistant))
+                    TxtKundenName.Text = @"Name des Assistenten";
 
                 // Clears the placeholder texts the designer puts into the status labels.
                 LblCheckWinUserFormatValidAndExists.Text = "";

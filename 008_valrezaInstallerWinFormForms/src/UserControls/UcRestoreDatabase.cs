@@ -121,7 +121,7 @@ namespace valreza.Installer.WinForm.Forms.UserControls
                     }
                     
                     LoggingInstaller.LogInfo("CheckSqlData", Log);                    
-                    CheckSqlData();
+                    if (!CheckSqlData()) return;
                 }
                 else
                 {
@@ -164,7 +164,11 @@ namespace valreza.Installer.WinForm.Forms.UserControls
         {
         }
 
-        private void CheckSqlData()
+        /// <summary>
+        /// True once the database is on the server; on timeout the event carries RaiseFromStep =
+        /// SqlConnection and the later steps are left out.
+        /// </summary>
+        private bool CheckSqlData()
         {
             try
             {
@@ -172,22 +176,19 @@ namespace valreza.Installer.WinForm.Forms.UserControls
                 PbCheckSqlData.Invoke(new Action(() => PbCheckSqlData.Visible = true));
                 PbCheckSqlData.Invoke(new Action(() => PbCheckSqlData.Image = Resources.loading));
                 var result = CheckForDBAndWaitUntilIsAvailable();
-                if (result)
-                {
-                    RaiseEvent();
-                }
-                else
+                if (!result)
                 {
                     // On timeout the event still reports Checked = true. It carries RaiseFromStep
                     // = SqlConnection, which tells it apart from success.
                     RaiseEventToTabStatus(EnumStep.SqlConnection);
                 }
-                
+                return result;
             }
             catch (Exception exception)
             {
                 ExceptionHandler.Handle(exception);
                 LoggingInstaller.LogError(exception, Log);
+                return false;
             }
         }
 

@@ -105,7 +105,7 @@ namespace valreza.Installer.Helper.Download
 
         /// <summary>
         /// With UseApi the list comes from the download API; false when it is not used or failed,
-        /// so the list comes from the FTP server.
+        /// so the list comes from the FTP server. A failed API is not asked again.
         /// </summary>
         private bool UseApi(Action readList)
         {
@@ -117,7 +117,9 @@ namespace valreza.Installer.Helper.Download
             }
             catch (Exception e)
             {
+                // The lists and, from here on, the downloads come from the FTP server.
                 ApiConnectionFailed = true;
+                Config.Api.UseApi = false;
                 LoggingInstaller.LogError(e, Log);
                 return false;
             }
