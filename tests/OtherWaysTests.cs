@@ -51,12 +51,9 @@ namespace valreza.Installer.Tests
                     Assert.True(Ui.WaitFor(() => Shows(main, "_ucSqlConnection")));
                     // the SQL test is skipped for a download for another computer
                     FillSqlPage(main, "nicht geprueft");
+                    Ui.CloseWhenShown("Externer Download");
                     next.PerformClick();
-
-                    Form message = null;
-                    Assert.True(Ui.WaitFor(() => (message = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == "Externer Download")) != null, 60));
-                    message.Invoke(new Action(message.Close));
-                    Assert.True(Ui.WaitFor(() => File.Exists("CaptureThisManifest.json")));
+                    Assert.True(Ui.WaitFor(() => File.Exists("CaptureThisManifest.json"), 60));
                     main.Dispose();
                 });
 

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Concurrent;
 using System.Diagnostics;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
 using System.Threading;
@@ -63,6 +64,35 @@ namespace valreza.Installer.Tests
                 Thread.Sleep(20);
             }
             return false;
+        }
+
+        /// <summary>
+        /// Closes the window of that title once it is shown (a modal box blocks the UI thread, so
+        /// this watches from another thread).
+        /// </summary>
+        public static void CloseWhenShown(string title)
+        {
+            new Thread(() =>
+            {
+                var watch = Stopwatch.StartNew();
+                while (watch.Elapsed.TotalSeconds < 120)
+                {
+                    Form form = null;
+                    try
+                    {
+                        form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == title);
+                    }
+                    catch (InvalidOperationException)
+                    {
+                    }
+                    if (form != null)
+                    {
+                        form.BeginInvoke(new Action(form.Close));
+                        return;
+                    }
+                    Thread.Sleep(100);
+                }
+            }) { IsBackground = true }.Start();
         }
 
         public static T Field<T>(object owner, string name) =>
