@@ -11,6 +11,6 @@ export FONTCONFIG_FILE="$(pwd)/stubs/Fonts/fonts.conf"
 if [ -z "$DISPLAY" ]; then
     Xvfb :99 -screen 0 1280x1024x24 > /dev/null 2>&1 < /dev/null &
     export DISPLAY=:99
-    sleep 1
+    for _ in $(seq 1 50); do [ -S /tmp/.X11-unix/X99 ] && break; sleep 0.1; done
 fi
 cd "$out" && exec mono valreza.Installer.WinForm.exe "$@"

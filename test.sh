@@ -10,7 +10,7 @@ export FONTCONFIG_FILE="$(pwd)/stubs/Fonts/fonts.conf"
 if [ -z "$DISPLAY" ]; then
     Xvfb :97 -screen 0 1280x1024x24 > /dev/null 2>&1 < /dev/null &
     export DISPLAY=:97
-    sleep 1
+    for _ in $(seq 1 50); do [ -S /tmp/.X11-unix/X97 ] && break; sleep 0.1; done
 fi
 set +e
 # the runner sits beside the tests, so the wizard's program folder (Download/) is the tests' folder
