@@ -1,10 +1,10 @@
 // Part of the SQL Server stand-in: executes the T-SQL the installer sends against the kept state.
 // Known statements: USE, SELECT (constants, functions, sys.databases, sys.server_principals,
-// sys.database_principals, sys.configurations and user tables, with TOP and WHERE col = value),
-// UPDATE, RESTORE DATABASE ... FROM DISK ... WITH REPLACE/MOVE, ALTER DATABASE ... SET,
-// DROP DATABASE, IF DB_ID(...) IS [NOT] NULL BEGIN ... END, RECONFIGURE and EXEC of
-// xp_instance_regwrite, sp_configure, sp_addlogin, sp_password, sp_grantdbaccess and
-// sp_addrolemember. Anything else is answered with a SQL error.
+// sys.database_principals and user tables, with TOP and WHERE col = value), UPDATE,
+// RESTORE DATABASE ... FROM DISK ... WITH REPLACE/MOVE, ALTER DATABASE ... SET, DROP DATABASE,
+// IF DB_ID(...) IS [NOT] NULL BEGIN ... END and EXEC of xp_instance_regwrite, sp_configure,
+// sp_addlogin, sp_password, sp_grantdbaccess and sp_addrolemember. Anything else is answered
+// with a SQL error.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -27,7 +27,7 @@ namespace SqlServerStandIn
             Directory.CreateDirectory(_dataFolder);
             if (File.Exists(stateFile)) JsonConvert.PopulateObject(File.ReadAllText(stateFile), _state);
             _state.Logins["sa"] = new LoginEntry { Name = "sa", Password = saPassword, SysAdmin = true };
-            if (!_state.Configurations.ContainsKey("remote access")) _state.Configurations["remote access"] = new long[] { 1, 1 };
+            if (!_state.Configurations.ContainsKey("remote access")) _state.Configurations["remote access"] = 1;
             Save();
         }
 
@@ -122,8 +122,6 @@ namespace SqlServerStandIn
                         case "INSTANCEDEFAULTDATAPATH":
                         case "INSTANCEDEFAULTLOGPATH": return _dataFolder + Path.DirectorySeparatorChar;
                         case "PRODUCTVERSION": return "15.0.2000.5";
-                        case "MACHINENAME":
-                        case "SERVERNAME": return Environment.MachineName;
                         default: return null;
                     }
                 case "DB_ID":
@@ -131,8 +129,6 @@ namespace SqlServerStandIn
                     if (Arg(0).Equals("master", StringComparison.OrdinalIgnoreCase)) return 1L;
                     var index = _state.Databases.Keys.ToList().FindIndex(k => k.Equals(Arg(0), StringComparison.OrdinalIgnoreCase));
                     return index < 0 ? (object)null : index + 5L;
-                case "DB_NAME":
-                    return session.Database;
                 case "IS_SRVROLEMEMBER":
                     if (!Arg(0).Equals("sysadmin", StringComparison.OrdinalIgnoreCase)) return null;
                     if (!_state.Logins.TryGetValue(Arg(1) ?? session.Login, out var login)) return null;
@@ -172,8 +168,6 @@ namespace SqlServerStandIn
                         return list;
                     case "server_principals":
                         return _state.Logins.Values.Select(l => Row("name", l.Name, "type", "S")).Concat(new[] { Row("name", "sysadmin", "type", "R") }).ToList();
-                    case "configurations":
-                        return _state.Configurations.Select(c => Row("name", c.Key, "value", c.Value[0], "value_in_use", c.Value[1])).ToList();
                     case "database_principals":
                         var db = dbName.Equals(session.Database, StringComparison.OrdinalIgnoreCase) ? CurrentDatabase(session) : OpenDatabase(session, dbName);
                         return db.Users.Select(u => Row("name", u.Key, "type", "S")).Concat(db.Roles.Keys.Select(r => Row("name", r, "type", "R"))).ToList();
@@ -251,13 +245,6 @@ namespace SqlServerStandIn
             return new Result();
         }
 
-        internal Result Reconfigure(Session session)
-        {
-            RequireSysAdmin(session);
-            foreach (var value in _state.Configurations.Values) value[1] = value[0];
-            return new Result();
-        }
-
         internal void Procedure(Session session, string name, List<KeyValuePair<string, object>> args, List<Result> results)
         {
             object Arg(int i, string named)
@@ -278,9 +265,9 @@ namespace SqlServerStandIn
                 case "sp_configure":
                     RequireSysAdmin(session);
                     var option = Text(0, "configname");
-                    if (!_state.Configurations.TryGetValue(option ?? "", out var config))
+                    if (!_state.Configurations.ContainsKey(option ?? ""))
                         throw new SqlError(15123, $"The configuration option '{option}' does not exist, or it may be an advanced option.");
-                    config[0] = Convert.ToInt64(Arg(1, "configvalue"));
+                    _state.Configurations[option] = Convert.ToInt64(Arg(1, "configvalue"));
                     break;
                 case "sp_addlogin":
                     RequireSysAdmin(session);

@@ -59,7 +59,7 @@ namespace SqlServerStandIn
     {
         public Dictionary<string, LoginEntry> Logins = new Dictionary<string, LoginEntry>(StringComparer.OrdinalIgnoreCase);
         public Dictionary<string, Database> Databases = new Dictionary<string, Database>(StringComparer.OrdinalIgnoreCase);
-        public Dictionary<string, long[]> Configurations = new Dictionary<string, long[]>(StringComparer.OrdinalIgnoreCase);
+        public Dictionary<string, long> Configurations = new Dictionary<string, long>(StringComparer.OrdinalIgnoreCase);
         public Dictionary<string, object> Registry = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
     }
 

@@ -27,7 +27,6 @@ namespace SqlServerStandIn
             {
                 var c = text[i];
                 if (char.IsWhiteSpace(c)) { i++; continue; }
-                if (c == '-' && i + 1 < text.Length && text[i + 1] == '-') { while (i < text.Length && text[i] != '\n') i++; continue; }
                 if (c == '\'' || ((c == 'N' || c == 'n') && i + 1 < text.Length && text[i + 1] == '\''))
                 {
                     i += c == '\'' ? 1 : 2;
@@ -159,9 +158,6 @@ namespace SqlServerStandIn
                     Expect("DATABASE");
                     var dropped = Name();
                     return r => r.Add(_engine.Drop(_session, dropped));
-                case "RECONFIGURE":
-                    if (Accept("WITH")) Expect("OVERRIDE");
-                    return r => r.Add(_engine.Reconfigure(_session));
                 case "IF":
                     var condition = Condition();
                     List<Action<List<Result>>> block;
@@ -204,22 +200,17 @@ namespace SqlServerStandIn
             var top = long.MaxValue;
             if (Accept("TOP"))
             {
-                var parenthesis = Accept("(");
                 if (Peek.Kind != TokenKind.Number) throw Syntax();
                 top = long.Parse(Next().Text);
-                if (parenthesis) Expect(")");
             }
             var items = new List<(string name, Func<Dictionary<string, object>, object> value)>();
-            var star = Accept("*");
-            while (!star)
+            do
             {
                 var start = Peek;
                 var value = Expression();
                 var name = (start.Kind == TokenKind.Word || start.Kind == TokenKind.Identifier) && !_tokens[_position - 1].Is(")") ? _tokens[_position - 1].Text : "";
-                if (Accept("AS") || Peek.Kind == TokenKind.Identifier) name = Name();
                 items.Add((name, value));
-                if (!Accept(",")) break;
-            }
+            } while (Accept(","));
             List<string> from = null;
             Func<Dictionary<string, object>, bool> where = row => true;
             if (Accept("FROM"))
@@ -231,17 +222,11 @@ namespace SqlServerStandIn
             {
                 var source = from == null ? new List<Dictionary<string, object>> { null } : _engine.Table(_session, from);
                 var rows = source.Where(where).Take((int)Math.Min(top, int.MaxValue)).ToList();
-                var result = new Result();
-                if (star)
+                var result = new Result
                 {
-                    result.Columns = rows.SelectMany(row => row?.Keys ?? Enumerable.Empty<string>()).Distinct(StringComparer.OrdinalIgnoreCase).ToList();
-                    result.Rows = rows.Select(row => result.Columns.Select(c => row.TryGetValue(c, out var v) ? v : null).ToArray()).ToList();
-                }
-                else
-                {
-                    result.Columns = items.Select(i => i.name).ToList();
-                    result.Rows = rows.Select(row => items.Select(i => i.value(row)).ToArray()).ToList();
-                }
+                    Columns = items.Select(i => i.name).ToList(),
+                    Rows = rows.Select(row => items.Select(i => i.value(row)).ToArray()).ToList()
+                };
                 result.RowCount = result.Rows.Count;
                 r.Add(result);
             };
@@ -290,7 +275,6 @@ namespace SqlServerStandIn
                 do
                 {
                     if (Accept("REPLACE")) replace = true;
-                    else if (Accept("RECOVERY") || Accept("NORECOVERY")) { }
                     else if (Accept("MOVE"))
                     {
                         var logical = Expression();
@@ -327,21 +311,16 @@ namespace SqlServerStandIn
                 Expect("NULL");
                 return row => (left(row) == null) != not;
             }
-            var negate = false;
-            if (Accept("=")) { }
-            else if (Accept("<") && Accept(">")) negate = true;
-            else if (Accept("!") && Accept("=")) negate = true;
-            else throw Syntax();
+            Expect("=");
             var right = Expression();
             return row =>
             {
                 var a = left(row);
                 var b = right(row);
                 if (a == null || b == null) return false;
-                var equal = a is string || b is string
+                return a is string || b is string
                     ? string.Equals(Convert.ToString(a), Convert.ToString(b), StringComparison.OrdinalIgnoreCase)
                     : Convert.ToInt64(a) == Convert.ToInt64(b);
-                return equal != negate;
             };
         }
 
@@ -356,8 +335,6 @@ namespace SqlServerStandIn
                     if (!_parameters.TryGetValue(token.Text, out var value))
                         throw new SqlError(137, $"Must declare the scalar variable \"@{token.Text}\".", 15);
                     return Constant(value);
-                case TokenKind.Symbol when token.Text == "-" && Peek.Kind == TokenKind.Number:
-                    return Constant(-long.Parse(Next().Text));
                 case TokenKind.Word when token.Is("NULL"):
                     return Constant(null);
                 case TokenKind.Word when Peek.Is("("):
