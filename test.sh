@@ -8,6 +8,8 @@ stubs/start-standins.sh
 export FONTCONFIG_FILE="$(pwd)/stubs/Fonts/fonts.conf"
 # the wizard's tests open windows: without a display they get one from Xvfb
 if [ -z "$DISPLAY" ]; then
+    # a display left behind by an ended Xvfb is cleared first, or the socket test below passes early
+    pgrep -f "Xvfb :97" > /dev/null || rm -f /tmp/.X97-lock /tmp/.X11-unix/X97
     Xvfb :97 -screen 0 1280x1024x24 > /dev/null 2>&1 < /dev/null &
     export DISPLAY=:97
     for _ in $(seq 1 50); do [ -S /tmp/.X11-unix/X97 ] && break; sleep 0.1; done
