@@ -77,6 +77,11 @@ namespace Microsoft.SqlServer.Management.Common
             }
         }
 
+        internal void Procedure(string database, string name, IDictionary<string, object> parameters)
+        {
+            Run(database, name, CommandType.StoredProcedure, parameters, cmd => cmd.ExecuteNonQuery());
+        }
+
         internal List<string> Names(string database, string query, IDictionary<string, object> parameters)
         {
             return Run(database, query, CommandType.Text, parameters, cmd =>

@@ -128,8 +128,8 @@ namespace Microsoft.SqlServer.Management.Smo
 
         public void AddMember(string name)
         {
-            _database.Server.ConnectionContext.Run(_database.Name, "sp_addrolemember", CommandType.StoredProcedure,
-                new Dictionary<string, object> { ["rolename"] = _name, ["membername"] = name }, cmd => cmd.ExecuteNonQuery());
+            _database.Server.ConnectionContext.Procedure(_database.Name, "sp_addrolemember",
+                new Dictionary<string, object> { ["rolename"] = _name, ["membername"] = name });
         }
     }
 
@@ -149,8 +149,8 @@ namespace Microsoft.SqlServer.Management.Smo
 
         public void Create(string password)
         {
-            _server.ConnectionContext.Run(null, "sp_addlogin", CommandType.StoredProcedure,
-                new Dictionary<string, object> { ["loginame"] = Name, ["passwd"] = password }, cmd => cmd.ExecuteNonQuery());
+            _server.ConnectionContext.Procedure(null, "sp_addlogin",
+                new Dictionary<string, object> { ["loginame"] = Name, ["passwd"] = password });
         }
 
         public bool IsMember(string role)
@@ -162,8 +162,8 @@ namespace Microsoft.SqlServer.Management.Smo
 
         public void ChangePassword(string password)
         {
-            _server.ConnectionContext.Run(null, "sp_password", CommandType.StoredProcedure,
-                new Dictionary<string, object> { ["old"] = null, ["new"] = password, ["loginame"] = Name }, cmd => cmd.ExecuteNonQuery());
+            _server.ConnectionContext.Procedure(null, "sp_password",
+                new Dictionary<string, object> { ["old"] = null, ["new"] = password, ["loginame"] = Name });
         }
     }
 
@@ -182,8 +182,8 @@ namespace Microsoft.SqlServer.Management.Smo
 
         public void Create()
         {
-            _database.Server.ConnectionContext.Run(_database.Name, "sp_grantdbaccess", CommandType.StoredProcedure,
-                new Dictionary<string, object> { ["loginame"] = Login, ["name_in_db"] = Name }, cmd => cmd.ExecuteNonQuery());
+            _database.Server.ConnectionContext.Procedure(_database.Name, "sp_grantdbaccess",
+                new Dictionary<string, object> { ["loginame"] = Login, ["name_in_db"] = Name });
         }
     }
 }
