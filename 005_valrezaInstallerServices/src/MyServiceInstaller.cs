@@ -83,8 +83,10 @@ namespace valreza.Installer.Services
             // commit.
             try
             {
-                var controller = new System.ServiceProcess.ServiceController(ServiceName);
-                controller.Start();
+                using (var controller = new System.ServiceProcess.ServiceController(ServiceName))
+                {
+                    controller.Start();
+                }
             }
             catch
             {

@@ -216,9 +216,9 @@ namespace valreza.Installer.Services
             {
                 var serviceInstaller = new ServiceInstaller();
                 // The command line is the executable path followed by the parameters, for example
-                // "C:\app\valreza.Workflow.Services.Statistic.exe /DB="..." /Port=5432 /WF=...".
-                // The path is not quoted, so a path with spaces splits.
-                string path = "/assemblypath=" + Path.Combine(installPath, service.Path) + " " + _params;
+                // "C:\app\valreza.Workflow.Services.Statistic.exe" /DB="..." /Port=5432 /WF=...
+                // The path is quoted, so a path with spaces stays one executable path.
+                string path = "/assemblypath=\"" + Path.Combine(installPath, service.Path) + "\" " + _params;
                 string[] allParams = { path };
 
                 LoggingInstaller.LogDebug("Servicepath: " + Path.Combine(installPath, service.Path), null);
@@ -236,14 +236,17 @@ namespace valreza.Installer.Services
 
                 serviceInstaller.Install(savedState);
 
-                var serviceController = new System.ServiceProcess.ServiceController(service.Name);
-                // Install and start are separate steps; failures in either are logged and not
-                // thrown, so the caller counts the service as done.
-                serviceController.Start();
+                using (var serviceController = new System.ServiceProcess.ServiceController(service.Name))
+                {
+                    // Install and start are separate steps; a failure in either is logged and
+                    // thrown on, so the caller does not count the service as done.
+                    serviceController.Start();
+                }
             }
             catch (Exception exception)
             {
                 LoggingInstaller.LogError(exception, Log);
+                throw;
             }
         }
 
@@ -334,7 +337,15 @@ namespace valreza.Installer.Services
             {
                 // Name comparison is exact and case-sensitive. If the lookup fails, the method
                 // returns false and the caller treats the service as absent.
-                return System.ServiceProcess.ServiceController.GetServices().Any(serviceController => serviceController.ServiceName.Equals(serviceName));
+                var services = System.ServiceProcess.ServiceController.GetServices();
+                try
+                {
+                    return services.Any(serviceController => serviceController.ServiceName.Equals(serviceName));
+                }
+                finally
+                {
+                    foreach (var serviceController in services) serviceController.Dispose();
+                }
             }
             catch (Exception exception)
             {

@@ -95,13 +95,14 @@ namespace valreza.Installer.Services.GroupPolicyObjectController
         public static void SetRight(string accountName, string privilegeName)
         {
             LsaUnicodeString[] userRightsObject = GetUserRightsObject(privilegeName);
-
-            byte[] sid = GetBinarySid(accountName);
-            // The SID array is pinned so its address stays valid during the native call.
-            GCHandle pinnedSid = GCHandle.Alloc(sid, GCHandleType.Pinned);
-            IntPtr policyHandle = OpenPolicyHandle();
+            GCHandle pinnedSid = default(GCHandle);
+            IntPtr policyHandle = IntPtr.Zero;
             try
             {
+                byte[] sid = GetBinarySid(accountName);
+                // The SID array is pinned so its address stays valid during the native call.
+                pinnedSid = GCHandle.Alloc(sid, GCHandleType.Pinned);
+                policyHandle = OpenPolicyHandle();
                 uint result = LsaAddAccountRights(
                     policyHandle, pinnedSid.AddrOfPinnedObject(), userRightsObject, userRightsObject.Length);
                 // LSA returns an NTSTATUS; it is converted to a Win32 code, where 0 means success.
@@ -113,10 +114,16 @@ namespace valreza.Installer.Services.GroupPolicyObjectController
             }
             finally
             {
-                pinnedSid.Free();
+                if (pinnedSid.IsAllocated)
+                {
+                    pinnedSid.Free();
+                }
                 // Frees the buffer from StringToHGlobalUni; only element 0 exists.
                 Marshal.FreeHGlobal(userRightsObject[0].Buffer);
-                LsaClose(policyHandle);
+                if (policyHandle != IntPtr.Zero)
+                {
+                    LsaClose(policyHandle);
+                }
             }
         }
 
