@@ -54,9 +54,8 @@ namespace valreza.Installer.Api.Stammdaten.ThirdPartyTools
                 FileName = fileinfo.Name;
                 Extentsion = fileinfo.Extension;
                 Size = fileinfo.Length;
-                // Replace removes every occurrence of the extension text, not only the trailing
-                // one, so "a.zip.zip" yields "a".
-                ProductName = FileName.Replace(Extentsion, "");
+                // Only the trailing extension is removed, so "a.zip.zip" yields "a.zip".
+                ProductName = Path.GetFileNameWithoutExtension(FileName);
             }
             catch (Exception ex)
             {
