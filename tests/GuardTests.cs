@@ -2,9 +2,11 @@ using System;
 using System.IO;
 using System.Threading;
 using valreza.Installer.Interfaces.Enums;
+using valreza.Installer.Interfaces.Guard;
 using valreza.Installer.ProgressGuard;
 using valreza.Installer.ProgressGuard.GuardHelperObject;
 using valreza.Installer.ProgressGuard.GuardRules;
+using valreza.Installer.ProgressGuard.Sql;
 using valreza.Installer.ProgressGuard.UserControls.UcInstallationTarget;
 using valreza.Installer.ProgressGuard.UserControls.UcProductSelection;
 using valreza.Installer.ProgressGuard.UserControls.UcSql;
@@ -77,9 +79,14 @@ namespace valreza.Installer.Tests
                     Assert.True(rule.IsAccountExist);
                     Assert.Equal("Kennwort ist nicht korrekt", rule.StatusPassword);
 
-                    Check("OTHERHOST\\svcuser", "Geheim1");
+                    Check(Environment.MachineName + "\\fehlt", "Geheim1");
                     Assert.False(rule.IsAccountExist);
                     Assert.Equal("Windows Konto existiert nicht", rule.StatusAccount);
+
+                    // a domain account is looked up in its domain, which this machine cannot reach
+                    Check("OTHERDOMAIN\\svcuser", "Geheim1");
+                    Assert.False(rule.IsAccountExist);
+                    Assert.Equal("Fehler beim Überprüfen, ob der Windows Account exisitiert", rule.StatusAccount);
 
                     Check(Environment.MachineName + "\\old", "Alt1");
                     Assert.False(guard.UcProgressAllowed);
@@ -113,6 +120,36 @@ namespace valreza.Installer.Tests
             Assert.True(sql.UcProgressAllowed);
             sql.GuardSqlServer.CheckValidation("");
             Assert.False(sql.UcProgressAllowed);
+        }
+
+        [Fact]
+        public void PageGuardsWithTwoRulesPassTheirCombinedResultToTheCore()
+        {
+            var core = new GuardCore();
+            core.GuardUcUcPoductSelection.ValidationPartnerDatenbank.CheckValidation(false);
+            core.GuardUcUcPoductSelection.ValidationVersion.CheckValidation(true);
+            Assert.False(core.ProgressAllowed);
+
+            core.GuardUcRestoreDatabase.ValidationRestoreDatabase.CheckValidation(true);
+            Assert.False(core.ProgressAllowed);
+            core.GuardUcRestoreDatabase.ValidationCreateSqlUser.CheckValidation(true);
+            Assert.True(core.ProgressAllowed);
+
+            core.GuardUcCaptureThisUpdater.ValidationCaptureThisUpdated.CheckValidation(true);
+            Assert.False(core.ProgressAllowed);
+        }
+
+        [Fact]
+        public void SqlCheckAnswersHandlersAddedThroughTheRuleInterface()
+        {
+            IGuardRules rule = new GuardSql().GuardCheckSqlConnectionAndAdminLogin;
+            var done = new ManualResetEventSlim();
+            rule.OnCheckValidation += (s, e) => done.Set();
+            var core = new SqlCore.SqlCore();
+            core.SetSqlInstanceAndAdminLogin(SqlStandIn.Server, false, "sa", SqlStandIn.SaPassword);
+            rule.CheckValidation(core);
+            Assert.True(done.Wait(TimeSpan.FromSeconds(30)));
+            Assert.True(rule.RuleIsValid);
         }
 
         [Fact]

@@ -1,7 +1,8 @@
 // Stand-in for System.DirectoryServices.AccountManagement (Windows local accounts), which Mono
 // does not have. Only the members the installer calls. The machine's accounts are read from an
 // account file named by the setting VALREZA_ACCOUNTS_FILE (default: valreza-standins/accounts.txt
-// in the temp folder), one account a line: name:password:enabled (or disabled).
+// in the temp folder), one account a line: name:password:enabled (or disabled). There is no
+// domain here: a domain context fails as it does on a computer that reaches no domain controller.
 using System;
 using System.IO;
 using System.Linq;
@@ -25,6 +26,10 @@ namespace System.DirectoryServices.AccountManagement
         public PrincipalContext(ContextType contextType)
         {
             if (contextType != ContextType.Machine) throw new NotSupportedException("Only the machine's own accounts are kept here.");
+        }
+
+        public PrincipalContext(ContextType contextType, string name) : this(contextType)
+        {
         }
 
         public static string AccountsFile =>
@@ -77,7 +82,7 @@ namespace System.DirectoryServices.AccountManagement
         }
     }
 
-    public class UserPrincipal
+    public class UserPrincipal : IDisposable
     {
         private UserPrincipal(string samAccountName, bool enabled)
         {
@@ -92,6 +97,10 @@ namespace System.DirectoryServices.AccountManagement
         {
             var account = context.Find(identityValue);
             return account == null ? null : new UserPrincipal(account.Name, account.Enabled);
+        }
+
+        public void Dispose()
+        {
         }
     }
 }

@@ -155,11 +155,7 @@ namespace valreza.Installer.ProgressGuard.GuardRules
   {
     protected static ILog Log = LogManager.GetLogger(nameof(GuardStringRules));
 
-    /// <summary>
-    /// Not virtual. A subclass that hides it with new and overrides RaiseEvent makes this event
-    /// silent.
-    /// </summary>
-    public event EventHandler OnCheckValidation;
+    public virtual event EventHandler OnCheckValidation;
 
     public bool RuleIsValid { get; set; }
     public string StatusText  { get; set; }

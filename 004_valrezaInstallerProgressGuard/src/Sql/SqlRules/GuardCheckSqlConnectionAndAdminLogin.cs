@@ -22,10 +22,10 @@ namespace valreza.Installer.ProgressGuard.Sql.SqlRules
     }
 
     /// <summary>
-    /// Hides the base event. Because RaiseEvent is overridden, subscribers must attach through this
-    /// type; a handler added via GuardStringRules or the interface never fires.
+    /// Overrides the base event, so a handler added via GuardStringRules or the interface fires
+    /// from the overridden RaiseEvent too.
     /// </summary>
-    public new event EventHandler OnCheckValidation;
+    public override event EventHandler OnCheckValidation;
     
     private bool IsAdmin { get; set; }
 
@@ -139,16 +139,18 @@ namespace valreza.Installer.ProgressGuard.Sql.SqlRules
      
     }
     /// <summary>
-    /// Resets IsServerRunning first, so a failed or throwing test never keeps an older true.
+    /// Resets IsServerRunning, IsAdmin and StatusText first, so a failed or throwing test never
+    /// keeps an older result.
     /// </summary>
     private bool CheckConnected()
     {
       try
       {
         IsServerRunning = false;
+        IsAdmin = false;
+        StatusText = "Es konnte keine Verbindung zu dem Server aufgebaut werden.";
         if (_currentSqlCore.TestConnection())
         {
-          // StatusText is cleared only on success, so an earlier message survives a failed test.
           StatusText = "";
           IsServerRunning = true;
         }

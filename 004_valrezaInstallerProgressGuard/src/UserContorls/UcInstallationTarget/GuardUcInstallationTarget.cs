@@ -115,8 +115,8 @@ namespace valreza.Installer.ProgressGuard.UserContorls.UcInstallationTarget
                 try
                 {
                     if(!UcProgressAllowed)
-                        infoText = $@"GuardInstallPath: {GuardInstallPath} | " +
-                                    $"GuardClientName: {GuardClientName} " +
+                        infoText = $@"GuardInstallPath: {GuardInstallPath.StatusText} | " +
+                                    $"GuardClientName: {GuardClientName.StatusText} " +
                                     $"GuardWinUserName: {GuardWinUserNameFormat.StatusText} | GuardWinUserPassword: {GuardWinUserPassword.StatusText}";
                 }
                 catch (Exception exp)

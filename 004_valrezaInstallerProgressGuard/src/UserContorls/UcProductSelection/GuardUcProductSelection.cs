@@ -52,8 +52,7 @@ namespace valreza.Installer.ProgressGuard.UserContorls.UcProductSelection
             try
             {
                 if (e.GetType() != typeof(GuardValidationEvent)) return;
-                // The event is forwarded as is, so the view receives the sender rule's IsValid and
-                // not UcProgressAllowed.
+                // The view receives UcProgressAllowed with the sender rule's info text.
                 var args = (GuardValidationEvent)e;
 
                 // For example, with the version valid, the partner database invalid and Nuance in
@@ -61,8 +60,7 @@ namespace valreza.Installer.ProgressGuard.UserContorls.UcProductSelection
                 UcProgressAllowed = ValidationVersion.RuleIsValid
                                     && ValidationPartnerDatenbank.RuleIsValid;
 
-                
-                OnProgressAllowed?.Invoke(this, args);
+                OnProgressAllowed?.Invoke(this, new GuardValidationEvent { IsValid = UcProgressAllowed, InfoText = args.InfoText });
             }
             catch (Exception ex)
             {

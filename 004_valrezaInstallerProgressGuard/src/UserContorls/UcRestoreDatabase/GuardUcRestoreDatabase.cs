@@ -59,7 +59,7 @@ namespace valreza.Installer.ProgressGuard.UserContorls.UcRestoreDatabase
 
 
                 // Sendet das Event zu der View
-                OnProgressAllowed?.Invoke(this, args);
+                OnProgressAllowed?.Invoke(this, new GuardValidationEvent { IsValid = UcProgressAllowed, InfoText = args.InfoText });
             }
 
             catch (Exception ex)

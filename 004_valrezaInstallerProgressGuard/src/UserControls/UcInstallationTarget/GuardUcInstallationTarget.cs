@@ -126,8 +126,8 @@ namespace valreza.Installer.ProgressGuard.UserControls.UcInstallationTarget
             try
             {
                if (UcProgressAllowed == false)
-                  status = $"GuardInstallPath: {GuardInstallPath} | " +
-                           $"GuardClientName: {GuardClientName} " +
+                  status = $"GuardInstallPath: {GuardInstallPath.StatusText} | " +
+                           $"GuardClientName: {GuardClientName.StatusText} " +
                            $"GuardWinUserName: {GuardWinUserNameFormat.StatusText} | " +
                            $"GuardWinUserPassword: {GuardWinUserPassword.StatusText}";
             }

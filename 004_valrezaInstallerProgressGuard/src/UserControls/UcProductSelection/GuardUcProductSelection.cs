@@ -70,9 +70,9 @@ public class GuardUcProductSelection : IGuardUc
             // Version and partner database must both be valid; the Nuance rule is not included.
             UcProgressAllowed = valVersionIsValid && valPartnerdatenbankIsValid;
 
-            // The incoming event is forwarded, so GuardCore sees the IsValid of the single rule
-            // that fired, not the combined flag.
-            OnProgressAllowed?.Invoke(this, gurdValidationEvent);
+            // The combined flag is forwarded with the rule's info text, so GuardCore does not see
+            // the IsValid of the single rule that fired.
+            OnProgressAllowed?.Invoke(this, new GuardValidationEvent { IsValid = UcProgressAllowed, InfoText = gurdValidationEvent.InfoText });
         }
         catch (Exception ex)
         {

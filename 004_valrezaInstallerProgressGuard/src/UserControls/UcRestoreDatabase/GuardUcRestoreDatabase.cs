@@ -57,9 +57,9 @@ public class GuardUcRestoreDatabase : IGuardUc
             // does not matter.
             UcProgressAllowed = ValidationRestoreDatabase.RuleIsValid && ValidationCreateSqlUser.RuleIsValid;
             
-            // The original event is passed on, so GuardCore takes its IsValid from the rule that
-            // fired, not the combined UcProgressAllowed.
-            OnProgressAllowed?.Invoke(this,gurdValidationEvent);
+            // The combined UcProgressAllowed is passed on with the rule's info text, so GuardCore
+            // takes it and not the IsValid of the rule that fired.
+            OnProgressAllowed?.Invoke(this, new GuardValidationEvent { IsValid = UcProgressAllowed, InfoText = gurdValidationEvent.InfoText });
 
 
         }

@@ -117,6 +117,8 @@ public class GuardWindowsUserCheckExistsAktiv : GuardStringRules
         // for example "PC\" is rejected.
         if (string.IsNullOrEmpty(input) || '\\' == input[input.Length - 1])
         {
+            StatusAccount = "Windows Konto existiert nicht";
+            StatusPassword = "";
             IsAccountExist = false;
             IsPasswordCorrect = false;
             return false;
@@ -125,9 +127,9 @@ public class GuardWindowsUserCheckExistsAktiv : GuardStringRules
         try
         {
             Thread.Sleep(1000);
-            // Machine context searches only local accounts, not domain ones.
-            using var pc = new PrincipalContext(ContextType.Machine);
-            var up = UserPrincipal.FindByIdentity(pc, IdentityType.SamAccountName, input);
+            // A local account is searched on this computer, a domain account in its domain.
+            using var pc = AccountContext(input);
+            using var up = UserPrincipal.FindByIdentity(pc, IdentityType.SamAccountName, input);
             if (up != null)
             {
                 StatusAccount = "";
@@ -146,7 +148,7 @@ public class GuardWindowsUserCheckExistsAktiv : GuardStringRules
             return false;
         }
 
-        // Reached when FindByIdentity returns null, meaning no local account has that SAM name.
+        // Reached when FindByIdentity returns null, meaning no account has that SAM name.
         StatusAccount = "Windows Konto existiert nicht";
         IsAccountExist = false;
         IsPasswordCorrect = false;
@@ -164,7 +166,7 @@ public class GuardWindowsUserCheckExistsAktiv : GuardStringRules
         try
         {
             Thread.Sleep(1000);
-            using var ctx = new PrincipalContext(ContextType.Machine);
+            using var ctx = AccountContext(name);
             // ValidateCredentials returns false for a wrong password; exceptions are logged and
             // also count as not correct.
             if (ctx.ValidateCredentials(name, password))
@@ -188,6 +190,19 @@ public class GuardWindowsUserCheckExistsAktiv : GuardStringRules
         IsPasswordCorrect = false;
         return false;
     }
+    /// <summary>
+    /// The account store for "computer\name": this computer's accounts when the part before the
+    /// backslash is this computer (or missing), otherwise the accounts of that domain.
+    /// </summary>
+    internal static PrincipalContext AccountContext(string name)
+    {
+        var separator = name.IndexOf('\\');
+        var domain = separator < 0 ? Environment.MachineName : name.Substring(0, separator);
+        return domain.Equals(Environment.MachineName, StringComparison.OrdinalIgnoreCase)
+            ? new PrincipalContext(ContextType.Machine)
+            : new PrincipalContext(ContextType.Domain, domain);
+    }
+
     /// <summary>
     /// First check if account exists
     /// Second check if password is valid

@@ -48,10 +48,9 @@ namespace valreza.Installer.ProgressGuard.UserContorls.ManuelleInstallation.UcCa
                 if (e.GetType() != typeof(GuardValidationEvent)) return;
                 var evnt = (GuardValidationEvent)e;
 
-                // Only the updated rule decides the state, whichever of the two rules raised the
-                // event.
-                UcProgressAllowed = ValidationCaptureThisUpdated.RuleIsValid;
-                OnProgressAllowed?.Invoke(this, evnt);
+                // Both rules decide the state, whichever of the two raised the event.
+                UcProgressAllowed = ValidationCaptureThisUpdated.RuleIsValid && ValidationCaptureThisUpdaterExist.RuleIsValid;
+                OnProgressAllowed?.Invoke(this, new GuardValidationEvent { IsValid = UcProgressAllowed, InfoText = evnt.InfoText });
             }
             catch (Exception ex)
             {

@@ -185,7 +185,7 @@ namespace valreza.Installer.ProgressGuard.UserContorls.UcInstallationTarget.UcIn
 
 
         /// <summary>
-        /// Checks if a windows account exist on the current computer
+        /// Checks if a windows account exist on the current computer or in its domain
         /// </summary>
         private bool CheckAccountExist(string input)
         {
@@ -202,12 +202,11 @@ namespace valreza.Installer.ProgressGuard.UserContorls.UcInstallationTarget.UcIn
             {
                 // Anzahl der Aufrufe auf Windows Account Service reduzieren falls nichts im Textfeld steht
                 Thread.Sleep(1000);
-                // The lookup uses the local machine context, so only accounts known to this
-                // computer are found.
-                using (var context = new PrincipalContext(ContextType.Machine))
+                // A local account is looked up on this computer, a domain account in its domain.
+                using (var context = WindowsUser.WindowsUserRules.GuardWindowsUserCheckExistsAktiv.AccountContext(input))
+                // https://docs.microsoft.com/en-us/windows/desktop/adschema/a-samaccountname
+                using (UserPrincipal user = UserPrincipal.FindByIdentity(context, IdentityType.SamAccountName, input))
                 {
-                    // https://docs.microsoft.com/en-us/windows/desktop/adschema/a-samaccountname
-                    UserPrincipal user = UserPrincipal.FindByIdentity(context, IdentityType.SamAccountName, input);
                     // A null result means the account is not found. This falls through to the code
                     // after the try block, which also resets the password state.
                     if (user != null)
@@ -245,7 +244,7 @@ namespace valreza.Installer.ProgressGuard.UserContorls.UcInstallationTarget.UcIn
         }
 
         /// <summary>
-        /// Checks if a password matches the user on the current computer
+        /// Checks if a password matches the user on the current computer or in its domain
         /// </summary>
         private bool CheckPasswordCorrect(string name, string password)
         {
@@ -253,9 +252,9 @@ namespace valreza.Installer.ProgressGuard.UserContorls.UcInstallationTarget.UcIn
             {
                 // Anzahl der Aufrufe auf Windows Account Service reduzieren falls nichts im Textfeld steht
                 Thread.Sleep(1000);
-                // Credentials are validated against the local machine context with the full
-                // domain\name string.
-                using (var context = new PrincipalContext(ContextType.Machine))
+                // Credentials are validated with the full domain\name string against the store
+                // that holds the account.
+                using (var context = WindowsUser.WindowsUserRules.GuardWindowsUserCheckExistsAktiv.AccountContext(name))
                 {
                     if (context.ValidateCredentials(name, password))
                     {

@@ -55,8 +55,8 @@ namespace valreza.Installer.ProgressGuard.UserControls.ManuelleInstallation.UcCa
     }
 
     /// <summary>
-    /// Runs whenever either rule reports. Only the "Updated" rule decides the outcome; an event
-    /// from the "UpdaterExe" rule just re-reads it and re-raises.
+    /// Runs whenever either rule reports. The "Updated" and the "UpdaterExe" rule must both be
+    /// valid.
     /// </summary>
     public void SwitchProgressAllowed(object sender, EventArgs e)
     {
@@ -65,12 +65,10 @@ namespace valreza.Installer.ProgressGuard.UserControls.ManuelleInstallation.UcCa
         // Exact type match, so a subclass of GuardValidationEvent is ignored as well.
         if (e.GetType() != typeof(GuardValidationEvent)) return;
         var ev = (GuardValidationEvent)e;
-        // The "UpdaterExe" rule does not affect this value.
-        UcProgressAllowed = ValidationCaptureThisUpdated.RuleIsValid;
+        UcProgressAllowed = ValidationCaptureThisUpdated.RuleIsValid && ValidationCaptureThisUpdaterExist.RuleIsValid;
 
-        // Forwards the rule's event args, so listeners get the rule's InfoText and validity, not a
-        // new object.
-        OnProgressAllowed?.Invoke(this, ev);
+        // Listeners get the rule's InfoText with the combined validity.
+        OnProgressAllowed?.Invoke(this, new GuardValidationEvent { IsValid = UcProgressAllowed, InfoText = ev.InfoText });
       }
       catch (Exception ex)
       {

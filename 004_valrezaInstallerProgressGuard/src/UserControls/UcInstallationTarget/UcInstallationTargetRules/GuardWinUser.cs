@@ -9,8 +9,9 @@ using log4net;
 namespace valreza.Installer.ProgressGuard.UserControls.UcInstallationTarget.UcInstallationTargetRules
 {
    /// <summary>
-   /// Checks a local Windows account in the form domain\name: format, non-empty password, existence
-   /// on this machine and a correct password, reporting each result through its own event.
+   /// Checks a Windows account in the form domain\name: format, non-empty password, existence on
+   /// this machine or in its domain and a correct password, reporting each result through its own
+   /// event.
    /// </summary>
    public class GuardWinUser
    {
@@ -206,9 +207,9 @@ namespace valreza.Installer.ProgressGuard.UserControls.UcInstallationTarget.UcIn
             // caller's thread is not blocked.
             System.Threading.Thread.Sleep(1000);
 
-            using (PrincipalContext pc = new PrincipalContext(ContextType.Machine))
+            using (PrincipalContext pc = WindowsUser.WindowsUserRules.GuardWindowsUserCheckExistsAktiv.AccountContext(input))
+            using (UserPrincipal up = UserPrincipal.FindByIdentity(pc, IdentityType.SamAccountName, input))
             {
-               UserPrincipal up = UserPrincipal.FindByIdentity(pc, IdentityType.SamAccountName, input);
                if (up != null)
                {
                   StatusAccount = "";
@@ -253,7 +254,7 @@ namespace valreza.Installer.ProgressGuard.UserControls.UcInstallationTarget.UcIn
             // seconds.
             System.Threading.Thread.Sleep(1000);
 
-            using (PrincipalContext pc = new PrincipalContext(ContextType.Machine))
+            using (PrincipalContext pc = WindowsUser.WindowsUserRules.GuardWindowsUserCheckExistsAktiv.AccountContext(name))
             {
                if (pc.ValidateCredentials(name, password))
                {
