@@ -75,6 +75,9 @@ namespace valreza.Installer.Tests
                 Assert.True(core.SqlDatabaseTasks.RestoreDatabase(database, target, backup, withReplace: true));
                 Assert.Equal("Kundenname", core.SqlDatabaseTasks.GetScalar($"SELECT TOP 1 DisplayName FROM [{database}].[dbo].[Profiles]"));
                 Assert.True(core.SqlDatabaseTasks.DropDatabase(database));
+                // without a destination the files go to the instance's default folders
+                Assert.True(core.SqlDatabaseTasks.RestoreDatabase(database, "", backup));
+                Assert.True(core.SqlDatabaseTasks.DropDatabase(database));
 
                 Assert.Throws<FileNotFoundException>(() => core.SqlDatabaseTasks.RestoreDatabase(database, target, Path.Combine(dir.Path, "missing.bak")));
             }

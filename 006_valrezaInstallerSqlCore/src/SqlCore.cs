@@ -62,18 +62,18 @@ namespace valreza.Installer.SqlCore
         /// <summary>
         /// With integrated security only the instance name is required and the login name and
         /// password are ignored. SQL authentication needs all three non-blank values. If any value
-        /// is rejected, SqlInstanceAndAdminLoginSet stays as it was and the helpers are not
-        /// rebuilt.
+        /// is rejected, SqlInstanceAndAdminLoginSet and IntegratedSecurity stay as they were and the
+        /// helpers are not rebuilt.
         /// </summary>
         public void SetSqlInstanceAndAdminLogin(string inputServerInstanceName, bool integratedSecurity, string inputAdminName, string adminLoginPassword)
         {
             try
             {
-                IntegratedSecurity = integratedSecurity;
                 if (integratedSecurity)
                 {
                     if (SetInstanceName(inputServerInstanceName))
                     {
+                        IntegratedSecurity = true;
                         SqlInstanceAndAdminLoginSet = true;
                         CreateSubMethods();
                     }
@@ -85,6 +85,7 @@ namespace valreza.Installer.SqlCore
                     if (SetInstanceName(inputServerInstanceName) && SetAdminLoginName(inputAdminName) &&
                         SetAdminLoginPassword(adminLoginPassword))
                     {
+                        IntegratedSecurity = false;
                         SqlInstanceAndAdminLoginSet = true;
                         CreateSubMethods();
                     }

@@ -57,10 +57,11 @@ namespace valreza.Installer.SqlCore
 
                                     break;
                                 // This assumes the ServerName column comes before InstanceName in
-                                // the row. The suffix is appended even when the instance value is
-                                // empty, e.g. "HOST" becomes "HOST\".
+                                // the row. A default instance has an empty instance value and keeps
+                                // the plain server name, e.g. "HOST".
                                 case "InstanceName":
-                                    serverInstanceName += $"\\{row[col]}";
+                                    if (!string.IsNullOrEmpty(row[col].ToString()))
+                                        serverInstanceName += $"\\{row[col]}";
                                     LoggingInstaller.LogDebug($"SQL DataSource Instance-Name gefunden: {row[col]}");
                                     break;
                             }

@@ -19,8 +19,8 @@ namespace valreza.Installer.SqlCore
         }
 
         /// <summary>
-        /// The UPDATE has no WHERE clause, so every profile row receives the name. The return value
-        /// is false even after a successful update.
+        /// The UPDATE has no WHERE clause, so every profile row receives the name. Returns false
+        /// when the update fails.
         /// </summary>
         public bool SetProfileDisplayName(string clientDisplayName, string database)
         {
@@ -35,6 +35,7 @@ namespace valreza.Installer.SqlCore
                 {
                     conn.Open();
                     command.ExecuteNonQuery();
+                    return true;
                 }
                 catch (Exception exception)
                 {
@@ -47,7 +48,7 @@ namespace valreza.Installer.SqlCore
 
         /// <summary>
         /// Every workflow row gets the same storage path. Like SetProfileDisplayName, this returns
-        /// false on success too.
+        /// false when the update fails.
         /// </summary>
         public bool SetWorkflowPath(string storagePath, string database)
         {
@@ -63,6 +64,7 @@ namespace valreza.Installer.SqlCore
                     conn.Open();
                     LoggingInstaller.LogDebug($"Connection status: {conn.State}", Log);
                     command.ExecuteNonQuery();
+                    return true;
                 }
                 catch (Exception exception)
                 {
@@ -242,18 +244,16 @@ namespace valreza.Installer.SqlCore
 
                 if (string.IsNullOrWhiteSpace(dataPath))
                 {
-                    // With no destination given, the instance's default directories are used.
-                    // These are directories, not file names.
-                    dataPath = GetScalar("SELECT ServerProperty(N'InstanceDefaultDataPath')")?.ToString() ?? "";
+                    // With no destination given, the files go to the instance's default
+                    // directories.
+                    dataPath = Path.Combine(GetScalar("SELECT ServerProperty(N'InstanceDefaultDataPath')")?.ToString() ?? "", $"{databaseName}.mdf");
                 }
 
                 if (string.IsNullOrWhiteSpace(logPath))
                 {
-                    logPath = GetScalar("SELECT ServerProperty(N'InstanceDefaultLogPath')")?.ToString() ?? "";
+                    logPath = Path.Combine(GetScalar("SELECT ServerProperty(N'InstanceDefaultLogPath')")?.ToString() ?? "", $"{databaseName}_Log.ldf");
                 }
-                
-                // With an empty path, FileInfo throws here. The catch then returns false without a
-                // retry, because no destination path was given.
+
                 CreateDirectoryIfMissing(dataPath);
                 CreateDirectoryIfMissing(logPath);
 
@@ -302,8 +302,9 @@ namespace valreza.Installer.SqlCore
 
         /// <summary>
         /// If the file is missing, this falls back to the only .bak file in the same folder. With
-        /// several .bak files it picks the first one whose path contains the expected base name,
-        /// which may be null. Errors are logged, and the original path is then returned.
+        /// several .bak files it picks the first one whose path contains the expected base name, or
+        /// keeps the original path when none does. Errors are logged, and the original path is then
+        /// returned.
         /// </summary>
         public static string CheckAndFixBackupFileName(string backUpPath)
         {
@@ -322,7 +323,7 @@ namespace valreza.Installer.SqlCore
                     else if (files.Length > 1)
                     {
                         backUpPath = files.Where(x => x.Contains(Path.GetFileNameWithoutExtension(backUpPath))).
-                            FirstOrDefault();
+                            FirstOrDefault() ?? backUpPath;
                     }
                     else
                     {

@@ -86,7 +86,6 @@ namespace valreza.Installer.SqlCore
               case 53:
 
                 @short = "Der Server wurde nicht gefunden oder auf ihn kann nicht zugegriffen werden";
-                isServerPresent = true;
                 LoggingInstaller.LogInfo(@short);
                 break;
               default:

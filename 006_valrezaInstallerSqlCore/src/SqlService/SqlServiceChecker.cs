@@ -7,7 +7,7 @@ using log4net;
 namespace valreza.Installer.SqlCore.SqlService
 {
   /// <summary>
-  /// Reports the state of the first local service whose name contains "MSSQL".
+  /// Reports the state of the first local SQL Server engine service (MSSQLSERVER or MSSQL$name).
   /// </summary>
   public class SqlServiceChecker
   {
@@ -17,17 +17,18 @@ namespace valreza.Installer.SqlCore.SqlService
     public async Task<SqlServiceStatus> CheckSqlServiceExists()
     {
       SqlServiceStatus sqlServiceStatus = null;
+      ServiceController[] svcs = null;
       try
       {
         // Service enumeration runs on a worker thread so that callers awaiting it are not blocked.
-        var svcs = await GetServices();
+        svcs = await GetServices();
         foreach (var svc in svcs)
         {
           try
           {
-            // Contains is case-sensitive and matches any name holding "MSSQL"; the first match in
+            // Only the engine matches, not side services such as MSSQLFDLauncher; the first match in
             // enumeration order decides, so with several instances the result follows that order.
-            if (!svc.ServiceName.Contains("MSSQL"))
+            if (svc.ServiceName != "MSSQLSERVER" && !svc.ServiceName.StartsWith("MSSQL$"))
             {
               continue;
             }
@@ -105,6 +106,11 @@ namespace valreza.Installer.SqlCore.SqlService
       catch (Exception e)
       {
         LoggingInstaller.LogError(e, Log);
+      }
+      finally
+      {
+        if (svcs != null)
+          foreach (var svc in svcs) svc.Dispose();
       }
       // Null when listing the services failed.
       return sqlServiceStatus;
