@@ -1,7 +1,10 @@
 using System.IO;
 using System.Linq;
 using valreza.Installer.Helper.Download;
+using DevExpress.XtraEditors;
 using valreza.Installer.Helper.Manifest;
+using valreza.Installer.ProgressGuard.UserControls.UcProductSelection;
+using valreza.Installer.WinForm.Forms.UserControls;
 using Xunit;
 
 namespace valreza.Installer.Tests
@@ -41,6 +44,24 @@ namespace valreza.Installer.Tests
                 Assert.False(apiDown.FtpConnectionFailed);
                 Assert.True(apiDown.VersionsListCreatedSuccess && apiDown.DatabaseListCreatedSuccess);
                 Assert.Equal(viaFtp.VersionenList.Count, apiDown.VersionenList.Count);
+            }
+        }
+
+        [Fact]
+        public void ProductPageTakesTheToolFromTheApiIntoTheManifest()
+        {
+            using (new TempWorkingDirectory())
+            {
+                var manifest = new Manifest { Config = Repo.LoadShippedConfig() };
+                manifest.Config.Api.UseApi = true;
+                Ui.Run(() =>
+                {
+                    using (var page = new UcProductSelection(manifest, new GuardUcProductSelection(), new ApiClient.ApiClient(manifest.Config.Api.BaseUrl)))
+                    {
+                        Assert.True(Ui.WaitFor(() => Ui.Field<GridLookUpEdit>(page, "CboVersion").EditValue != null));
+                        Assert.Equal("7za.exe", page.CreateManifest().InstallerFiles.PortableSevenZip.FileName);
+                    }
+                });
             }
         }
 

@@ -17,10 +17,10 @@ namespace valreza.Installer.Tests
     {
         private static bool Shows(Main main, string page) => Ui.Field<Control>(main, page).Parent != null;
 
-        private static void FillSqlPage(Main main, string password)
+        private static void FillSqlPage(Main main, string password, string server = SqlStandIn.Server)
         {
             var sql = Ui.Field<UcSqlConnection>(main, "_ucSqlConnection");
-            Ui.Field<TextEdit>(sql, "TxtSqlServerInstanceName").Text = SqlStandIn.Server;
+            Ui.Field<TextEdit>(sql, "TxtSqlServerInstanceName").Text = server;
             Ui.Field<CheckEdit>(sql, "RadioServerAuth").Checked = true;
             Ui.Field<TextEdit>(sql, "TxtSqlAdminLoginName").Text = "sa";
             Ui.Field<TextEdit>(sql, "TxtSqlAdminLoginPassword").Text = password;
@@ -82,10 +82,12 @@ namespace valreza.Installer.Tests
                     Ui.WaitFor(() => next.Enabled, 5);
                     next.PerformClick();
                     Assert.True(Ui.WaitFor(() => Shows(main, "_ucSqlConnection")));
-                    FillSqlPage(main, SqlStandIn.SaPassword);
+                    // this machine's server named by its address and port is no external server
+                    FillSqlPage(main, SqlStandIn.SaPassword, "127.0.0.1,1433");
                     next.PerformClick();
                     Assert.True(Ui.WaitFor(() => Shows(main, "_ucExtract") || Shows(main, "_ucWindowsTask") || Shows(main, "_ucRestoreDatabase"), 60));
                     Assert.Equal(SqlStandIn.SaPassword, main.CaptureThisManifest.SqlData.AdminLoginPassword);
+                    Assert.False(main.CaptureThisManifest.SqlData.ExternalSqlServer);
                     Assert.True(Ui.WaitFor(() => Shows(main, "_ucFinish"), 120));
                     main.Dispose();
                 });
@@ -127,8 +129,8 @@ namespace valreza.Installer.Tests
                     var form = new Form();
                     form.Controls.Add(page);
                     form.Show();
-                    // Main starts the page from the Windows Task page's event, off the UI thread
-                    System.Threading.Tasks.Task.Run(() => page.CreateDatabase());
+                    // Main starts the page from the Windows Task page's event, on the UI thread
+                    page.CreateDatabase();
                     Ui.WaitFor(() => false, 3);
                     Assert.Equal(0, events);
 

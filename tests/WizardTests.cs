@@ -56,6 +56,8 @@ namespace valreza.Installer.Tests
                 Environment.SetEnvironmentVariable("VALREZA_PRODUCT_LOG", runs);
                 try
                 {
+                    // every page touches its controls on the window's thread only
+                    Control.CheckForIllegalCrossThreadCalls = true;
                     Ui.Run(() =>
                     {
                         var main = new Main();
@@ -129,6 +131,7 @@ namespace valreza.Installer.Tests
                 }
                 finally
                 {
+                    Control.CheckForIllegalCrossThreadCalls = false;
                     Environment.SetEnvironmentVariable("VALREZA_TASKS_ROOT", null);
                     Environment.SetEnvironmentVariable("VALREZA_PRODUCT_LOG", null);
                 }

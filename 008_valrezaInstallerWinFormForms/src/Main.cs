@@ -329,6 +329,8 @@ namespace valreza.Installer.WinForm.Forms
                     PlUserControlsMain.Controls.Add(_ucInstallationTarget);
                     _ucInstallationTarget.BindControls();
                     _enumTabStatus.ToStep = EnumStep.InstallationTarget;
+                    Guard.SetCurrentTabStatus(_enumTabStatus.ToStep);
+                    CaptureThisManifest.CurrentStep = _enumTabStatus.ToStep;
                     CaptureThisManifest.ExternesManifest = true;
                     LblStatusProdctSelection.Font = _defaultRegularFont;
                     LblStatusInstallationTarget.Font = _defaultBoldFont;

@@ -238,7 +238,9 @@ namespace valreza.Installer.WinForm.Forms.UserControls
                     await Task.Run(ClearDownloadPath);
                 }
 
-                await Task.Run(CheckManifestDownload);
+                // Runs on the UI thread; each download is awaited on a pool thread and the status
+                // images are set back on the UI thread.
+                CheckManifestDownload();
             }
             catch (Exception ex)
             {
@@ -316,7 +318,9 @@ namespace valreza.Installer.WinForm.Forms.UserControls
                     PbCtDownloadStatus.Image = Resources.loading;
                     LoggingInstaller.LogInfo("Start Download Application", Log);
                     await Task.Run(() => DownloadCaptureThisVersion());
-                    _downloadCaptureThisVersionDone = CheckDownloadFinished(
+                    // An entry that is not to be downloaded counts as done, like the optional
+                    // packages below.
+                    _downloadCaptureThisVersionDone = !CaptureThisManifest.InstallerFiles.CurrentCaptureThisVersion.Download || CheckDownloadFinished(
                         CaptureThisManifest.InstallerFiles.CurrentCaptureThisVersion.FileName,
                         CaptureThisManifest.InstallerFiles.CurrentCaptureThisVersion.Size);
                     PbCtDownloadStatus.Image = _downloadCaptureThisVersionDone ? Resources.success : Resources.failed;
@@ -327,14 +331,15 @@ namespace valreza.Installer.WinForm.Forms.UserControls
                     PbDatabaseDownloadStatus.Image = Resources.loading;
                     LoggingInstaller.LogInfo("Start Download Datenbank", Log);
                     await Task.Run(() => DownloadPartnerDatenbank());
-                    _downloadPartnerDatenbankDone = CheckDownloadFinished(
+                    _downloadPartnerDatenbankDone = !CaptureThisManifest.InstallerFiles.CurrentPreparedProductDatabase.Download || CheckDownloadFinished(
                         CaptureThisManifest.InstallerFiles.CurrentPreparedProductDatabase.FileName,
                         CaptureThisManifest.InstallerFiles.CurrentPreparedProductDatabase.Size);
                     PbDatabaseDownloadStatus.Image =
                         _downloadPartnerDatenbankDone ? Resources.success : Resources.failed;
                 }
 
-                if (_continueDownload && CaptureThisManifest.InstallerFiles.NuancePackages.Lizenz.Download)
+                // A manifest without the optional package section downloads none of it.
+                if (_continueDownload && CaptureThisManifest.InstallerFiles.NuancePackages?.Lizenz.Download == true)
                 {
                     PbNuanceDownloadStatus.Image = Resources.loading;
                     LoggingInstaller.LogInfo("Start Download OmniPage", Log);
@@ -353,10 +358,10 @@ namespace valreza.Installer.WinForm.Forms.UserControls
                 }
                 else
                 {
-                    _downloadOmniPageDone = !CaptureThisManifest.InstallerFiles.NuancePackages.Lizenz.Download;
+                    _downloadOmniPageDone = CaptureThisManifest.InstallerFiles.NuancePackages?.Lizenz.Download != true;
                 }
 
-                if (_continueDownload && CaptureThisManifest.InstallerFiles.NuancePackages.CRedistributable.Download)
+                if (_continueDownload && CaptureThisManifest.InstallerFiles.NuancePackages?.CRedistributable.Download == true)
                 {
                     PbCRedDownloadStatus.Image = Resources.loading;
                     LoggingInstaller.LogInfo("Start Download C++ Redistributable", Log);
@@ -369,8 +374,8 @@ namespace valreza.Installer.WinForm.Forms.UserControls
                 }
                 else
                 {
-                    _downloadCRedistributableDone = !CaptureThisManifest.InstallerFiles.NuancePackages.CRedistributable
-                        .Download;
+                    _downloadCRedistributableDone = CaptureThisManifest.InstallerFiles.NuancePackages?.CRedistributable
+                        .Download != true;
                 }
 
                 DownloadFinished = _portableSevenZipDone && _downloadCaptureThisVersionDone &&

@@ -321,7 +321,9 @@ namespace valreza.Installer.WinForm.Forms.UserControls
 
         private void StartReplace()
         {
-            PbReplaceStatus.Image = Resources.loading;
+            // StartReplace runs on a pool thread, so the label and icons are changed through
+            // Invoke.
+            PbReplaceStatus.Invoke(new Action(() => PbReplaceStatus.Image = Resources.loading));
 
             try
             {
@@ -333,8 +335,6 @@ namespace valreza.Installer.WinForm.Forms.UserControls
                 var result = replacer.Run();
                 if (!result)
                 {
-                    // StartReplace runs on a pool thread, so the error label and icon are changed
-                    // through Invoke.
                     LblConfigReplaceError.Invoke(new Action(() => LblConfigReplaceError.Visible = true));
                     LblConfigReplaceError.Invoke(new Action(() => LblConfigReplaceError.Text = replacer.ErrorInfo));
                     PbReplaceStatus.Invoke(new Action(() =>
@@ -345,7 +345,7 @@ namespace valreza.Installer.WinForm.Forms.UserControls
                 }
                 else
                 {
-                    PbReplaceStatus.Image = Resources.success;
+                    PbReplaceStatus.Invoke(new Action(() => PbReplaceStatus.Image = Resources.success));
                 }
             }
             catch (Exception exception)

@@ -402,12 +402,10 @@ namespace valreza.Installer.WinForm.Forms.UserControls
         }
 
         /// <summary>
-        /// In API mode the assignment below runs only after the awaited background call, so
-        /// CreateManifest, which does not await this method, returns before PortableSevenZip is set
-        /// from the API. In FTP mode nothing is awaited, so the value is set before CreateManifest
-        /// returns.
+        /// In API mode the list is fetched before the assignment below, so CreateManifest returns
+        /// with PortableSevenZip set from the API.
         /// </summary>
-        private async void FillThirdPartyTools()
+        private void FillThirdPartyTools()
         {
             var thirdPartyTools = new ThirdPartyTools
             {
@@ -418,7 +416,7 @@ namespace valreza.Installer.WinForm.Forms.UserControls
             {
                 if (CaptureThisManifest.Config.Api.UseApi)
                 {
-                    await Task.Run(() => _apiClient.CreateThirdPartyTools());
+                    _apiClient.CreateThirdPartyTools();
 
                     if (_apiClient.DatabaseConnectionStatus.Success)
                     {

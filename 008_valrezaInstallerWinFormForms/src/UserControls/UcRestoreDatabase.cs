@@ -95,13 +95,16 @@ namespace valreza.Installer.WinForm.Forms.UserControls
                             {                                
                                 string destFileName = Path.Combine(databaseRestoreDirectory, DatabaseName + ".bak");
                                 // File.Move throws if the destination exists, so an older copy is
-                                // deleted first. A failed rename is only logged, and the folder is
-                                // still opened.
-                                if (File.Exists(destFileName))
+                                // deleted first, unless it is the backup itself. A failed rename
+                                // is only logged, and the folder is still opened.
+                                if (!string.Equals(DatabaseRestorePath, destFileName, StringComparison.OrdinalIgnoreCase))
                                 {
-                                    File.Delete(destFileName);
+                                    if (File.Exists(destFileName))
+                                    {
+                                        File.Delete(destFileName);
+                                    }
+                                    File.Move(DatabaseRestorePath, destFileName);
                                 }
-                                File.Move(DatabaseRestorePath, destFileName);
                             }
                             catch (Exception e)
                             {
@@ -121,7 +124,8 @@ namespace valreza.Installer.WinForm.Forms.UserControls
                     }
                     
                     LoggingInstaller.LogInfo("CheckSqlData", Log);                    
-                    if (!CheckSqlData()) return;
+                    // The polling runs on a pool thread, so the window stays responsive.
+                    if (!await Task.Run(() => CheckSqlData())) return;
                 }
                 else
                 {
@@ -179,8 +183,9 @@ namespace valreza.Installer.WinForm.Forms.UserControls
                 if (!result)
                 {
                     // On timeout the event still reports Checked = true. It carries RaiseFromStep
-                    // = SqlConnection, which tells it apart from success.
-                    RaiseEventToTabStatus(EnumStep.SqlConnection);
+                    // = SqlConnection, which tells it apart from success. It is raised on the UI
+                    // thread.
+                    Invoke(new Action(() => RaiseEventToTabStatus(EnumStep.SqlConnection)));
                 }
                 return result;
             }
@@ -323,9 +328,11 @@ namespace valreza.Installer.WinForm.Forms.UserControls
             try
             {
                 Cursor.Current = Cursors.WaitCursor;
-                PbRestoreDatabase.Image = Resources.loading;
-                // The loading image stays while Restore runs and is then replaced by the result.
-                PbRestoreDatabase.Image = Restore() ? Resources.success : Resources.failed;
+                // The step runs on a pool thread, so the icon is set through Invoke. The loading
+                // image stays while Restore runs and is then replaced by the result.
+                PbRestoreDatabase.Invoke(new Action(() => PbRestoreDatabase.Image = Resources.loading));
+                var restored = Restore();
+                PbRestoreDatabase.Invoke(new Action(() => PbRestoreDatabase.Image = restored ? Resources.success : Resources.failed));
                 Cursor.Current = Cursors.Default;
             }
             catch (Exception e)
@@ -445,8 +452,9 @@ namespace valreza.Installer.WinForm.Forms.UserControls
             try
             {                
                 Cursor.Current = Cursors.WaitCursor;
-                PbCreateSqlUser.Image = Resources.loading;
-                PbCreateSqlUser.Image = CreateSqlUser() ? Resources.success : Resources.failed;
+                PbCreateSqlUser.Invoke(new Action(() => PbCreateSqlUser.Image = Resources.loading));
+                var created = CreateSqlUser();
+                PbCreateSqlUser.Invoke(new Action(() => PbCreateSqlUser.Image = created ? Resources.success : Resources.failed));
                 Cursor.Current = Cursors.Default;
             }
             catch (Exception e)
@@ -489,7 +497,7 @@ namespace valreza.Installer.WinForm.Forms.UserControls
 
         private void ChangeStoragePath()
         {
-            PbChangeStorage.Image = Resources.loading;
+            PbChangeStorage.Invoke(new Action(() => PbChangeStorage.Image = Resources.loading));
             try
             {
                 Checker.StringParameter(CaptureThisManifest.CaptureThisInstallPath);
@@ -515,13 +523,13 @@ namespace valreza.Installer.WinForm.Forms.UserControls
                     Directory.CreateDirectory(newStoragePath);
                 }
                 
-                PbChangeStorage.Image = Resources.success;
+                PbChangeStorage.Invoke(new Action(() => PbChangeStorage.Image = Resources.success));
             }
             catch (Exception e)
             {
                 ExceptionHandler.Handle(e);
                 LoggingInstaller.LogError(e, Log);
-                PbChangeStorage.Image = Resources.failed;
+                PbChangeStorage.Invoke(new Action(() => PbChangeStorage.Image = Resources.failed));
             }
         }
         
@@ -531,7 +539,7 @@ namespace valreza.Installer.WinForm.Forms.UserControls
             try
             {
                 Cursor.Current = Cursors.WaitCursor;
-                PbSqlSettings.Image = Resources.loading;
+                PbSqlSettings.Invoke(new Action(() => PbSqlSettings.Image = Resources.loading));
                 // Both are called before they are combined, so server authentication is still set
                 // when remote access fails. Writing AllowRemoteAccess() && AllowAuthMode() would
                 // skip the second call.
@@ -539,7 +547,7 @@ namespace valreza.Installer.WinForm.Forms.UserControls
                 var authMode = AllowAuthMode();               
                 result = remoteAccess && authMode;
                 
-                PbSqlSettings.Image = result ? Resources.success : Resources.failed;
+                PbSqlSettings.Invoke(new Action(() => PbSqlSettings.Image = result ? Resources.success : Resources.failed));
                 Cursor.Current = Cursors.Default;
             }
             catch (Exception e)
@@ -582,7 +590,7 @@ namespace valreza.Installer.WinForm.Forms.UserControls
         
         private void ChangeSqlWorkflowPath()
         {
-            PbChangeSqlWorkflow.Image = Resources.loading;
+            PbChangeSqlWorkflow.Invoke(new Action(() => PbChangeSqlWorkflow.Image = Resources.loading));
             try
             {
                 // This must name the same folder that ChangeStoragePath creates
@@ -591,29 +599,29 @@ namespace valreza.Installer.WinForm.Forms.UserControls
                 LoggingInstaller.LogDebug("ChangeSqlWorkflowPath() workflowPath: " + workflowPath, Log);
 
                 _sqlCore.SqlDatabaseTasks.SetWorkflowPath(workflowPath, CaptureThisManifest.SqlData.DataBase);
-                PbChangeSqlWorkflow.Image = Resources.success;
+                PbChangeSqlWorkflow.Invoke(new Action(() => PbChangeSqlWorkflow.Image = Resources.success));
             }
             catch (Exception e)
             {
                 ExceptionHandler.Handle(e);
                 LoggingInstaller.LogError(e, Log);
-                PbChangeSqlWorkflow.Image = Resources.failed;
+                PbChangeSqlWorkflow.Invoke(new Action(() => PbChangeSqlWorkflow.Image = Resources.failed));
             }
         }
         
         private void ChangeSqlProfileDisplayName()
         {
-            PbChangeSqlProfileName.Image = Resources.loading;
+            PbChangeSqlProfileName.Invoke(new Action(() => PbChangeSqlProfileName.Image = Resources.loading));
             try
             {
                 _sqlCore.SqlDatabaseTasks.SetProfileDisplayName(CaptureThisManifest.ProfilName, CaptureThisManifest.SqlData.DataBase);
-                PbChangeSqlProfileName.Image = Resources.success;
+                PbChangeSqlProfileName.Invoke(new Action(() => PbChangeSqlProfileName.Image = Resources.success));
             }
             catch (Exception e)
             {
                 ExceptionHandler.Handle(e);
                 LoggingInstaller.LogError(e, Log);
-                PbChangeSqlProfileName.Image = Resources.failed;
+                PbChangeSqlProfileName.Invoke(new Action(() => PbChangeSqlProfileName.Image = Resources.failed));
             }
         }
 

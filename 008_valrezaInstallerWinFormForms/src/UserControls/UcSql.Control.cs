@@ -4,6 +4,7 @@ namespace valreza.Installer.WinForm.Forms.UserControls
     using System.ComponentModel;
     using System.Diagnostics;
     using System.Drawing;
+    using System.Linq;
     using System.Threading;
     using System.Threading.Tasks;
     using System.Windows.Forms;
@@ -394,11 +395,12 @@ namespace valreza.Installer.WinForm.Forms.UserControls
 
 
                 //pfüfen ob lokal , sonst hinweis auf manuelle BackupRestore.
-                var serverName = serverInstanceName.Split(new[] { '\\', '/' })[0];
+                // The server name ends at the instance or at the port, e.g. "127.0.0.1,1433".
+                var serverName = serverInstanceName.Split(new[] { '\\', '/', ',' })[0];
                 var externalSqlServer = string.Equals(serverName, Environment.MachineName, StringComparison.InvariantCultureIgnoreCase) == false;
                 if (externalSqlServer)
                 {
-                    if (serverName.ToLower() == "(local)")
+                    if (new[] { "(local)", ".", "localhost", "127.0.0.1" }.Contains(serverName.ToLower()))
                         externalSqlServer = false;
                     else
                     {

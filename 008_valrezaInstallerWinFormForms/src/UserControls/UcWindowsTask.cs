@@ -73,7 +73,7 @@ namespace valreza.Installer.WinForm.Forms.UserControls
             Cursor.Current = Cursors.WaitCursor;
             PbCreateTask.Image = Resources.loading;
             // CreateTask runs on a thread-pool thread, so the PictureBox updates and the
-            // CreatedTaskEvent handlers called from it also run off the UI thread.
+            // CreatedTaskEvent go back to the UI thread through Invoke.
             await Task.Run(() => CreateTask());
             Cursor.Current = Cursors.Default;
         }
@@ -92,7 +92,7 @@ namespace valreza.Installer.WinForm.Forms.UserControls
                     {
                         // This is set before the work, so the image ends up showing the outcome of
                         // the last entry: a failure followed by a success shows success.
-                        PbCreateTask.Image = Resources.success;
+                        PbCreateTask.Invoke(new Action(() => PbCreateTask.Image = Resources.success));
                         WindowsCaptureThisTask windowsTask = new WindowsCaptureThisTask();
                         string userName = CaptureThisManifest.ServiceUser.Name;
 
@@ -121,17 +121,17 @@ namespace valreza.Installer.WinForm.Forms.UserControls
                     {
                         ExceptionHandler.Handle(e);
                         LoggingInstaller.LogError(e, Log);
-                        PbCreateTask.Image = Resources.failed;
+                        PbCreateTask.Invoke(new Action(() => PbCreateTask.Image = Resources.failed));
                     }
                 }
 
-                RaiseEvent();
+                Invoke(new Action(RaiseEvent));
             }
             catch (Exception e)
             {
                 ExceptionHandler.Handle(e);
                 LoggingInstaller.LogError(e, Log);
-                PbCreateTask.Image = Resources.failed;
+                PbCreateTask.Invoke(new Action(() => PbCreateTask.Image = Resources.failed));
             }
         }
 

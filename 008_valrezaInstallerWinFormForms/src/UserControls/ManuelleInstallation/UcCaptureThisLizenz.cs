@@ -15,8 +15,8 @@ namespace valreza.Installer.WinForm.Forms.UserControls.ManuelleInstallation
     public partial class UcCaptureThisLizenz : UserControl
     {
         /// <summary>
-        /// Polls every 2000 ms whether the licensing tool has exited. With no SynchronizingObject
-        /// set, Elapsed runs on a pool thread.
+        /// Polls every 2000 ms whether the licensing tool has exited. Elapsed runs on the UI thread
+        /// (SynchronizingObject).
         /// </summary>
         private readonly System.Timers.Timer _checkProcessTimer = new System.Timers.Timer(2000);
 
@@ -70,6 +70,8 @@ namespace valreza.Installer.WinForm.Forms.UserControls.ManuelleInstallation
         {
             // Adds another handler on each call. The timer is disposed after the first exit is
             // seen, so this page can start the tool only once.
+            // The ticks run on the UI thread, so the step event reaches the wizard there.
+            this._checkProcessTimer.SynchronizingObject = this;
             this._checkProcessTimer.Elapsed += this.OnTimedEvent;
             this._checkProcessTimer.Enabled = true;
         }

@@ -14,8 +14,8 @@ namespace valreza.Installer.WinForm.Forms.UserControls.ManuelleInstallation
     public partial class UcCaptureThisUpdater : UserControl
     {
         /// <summary>
-        /// Checks every 2000 ms whether the updater has exited. Elapsed fires on a pool thread, not
-        /// the UI thread.
+        /// Checks every 2000 ms whether the updater has exited. Elapsed fires on the UI thread
+        /// (SynchronizingObject).
         /// </summary>
         private readonly System.Timers.Timer _checkProcessTimer = new System.Timers.Timer(2000);
 
@@ -72,6 +72,8 @@ namespace valreza.Installer.WinForm.Forms.UserControls.ManuelleInstallation
         {
             // Each call attaches one more handler. After the first exit the timer is disposed, so
             // the updater can be started only once per instance.
+            // The ticks run on the UI thread, so the step event reaches the wizard there.
+            this._checkProcessTimer.SynchronizingObject = this;
             this._checkProcessTimer.Elapsed += this.OnTimedEvent;
             this._checkProcessTimer.Enabled = true;
         }

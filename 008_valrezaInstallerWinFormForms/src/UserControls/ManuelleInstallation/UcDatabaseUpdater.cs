@@ -24,8 +24,8 @@ namespace valreza.Installer.WinForm.Forms.UserControls.ManuelleInstallation
 
         private static readonly ILog Log = LogManager.GetLogger("UcDatabaseUpdater");
         /// <summary>
-        /// Same 2000 ms polling as the license step. Elapsed runs on a thread-pool thread and
-        /// repeats until the timer is disposed.
+        /// Same 2000 ms polling as the license step. Elapsed runs on the UI thread and repeats
+        /// until the timer is disposed.
         /// </summary>
         private readonly Timer _checkProcessTimer = new Timer(2000);
         private Process _captureThisUpdaterProcess;
@@ -61,6 +61,8 @@ namespace valreza.Installer.WinForm.Forms.UserControls.ManuelleInstallation
 
         private void StartProcessTimer()
         {
+            // The ticks run on the UI thread, so the step event reaches the wizard there.
+            _checkProcessTimer.SynchronizingObject = this;
             _checkProcessTimer.Elapsed += OnTimedEvent;
             _checkProcessTimer.Enabled = true;
         }

@@ -232,6 +232,8 @@ namespace valreza.Installer.WinForm.Forms.UserControls.ManuelleInstallation
 
         private void StartProcessTimer()
         {
+            // The ticks run on the UI thread, so the step event reaches the wizard there.
+            _checkProcessTimer.SynchronizingObject = this;
             _checkProcessTimer.Elapsed += OnTimedEvent;
             _checkProcessTimer.Enabled = true;
         }

@@ -25,8 +25,8 @@ namespace valreza.Installer.WinForm.Forms.UserControls.ManuelleInstallation
 
         private static readonly ILog Log = LogManager.GetLogger("UcProductLicense");
         /// <summary>
-        /// Fires every 2000 ms on a thread-pool thread until disposed, so the exit check and the
-        /// event handlers run off the UI thread.
+        /// Fires every 2000 ms on the UI thread (SynchronizingObject) until disposed, so the exit
+        /// check and the event handlers run there.
         /// </summary>
         private readonly Timer _checkProcessTimer = new Timer(2000);
         private Process _captureThisLizenzProcess;
@@ -71,6 +71,8 @@ namespace valreza.Installer.WinForm.Forms.UserControls.ManuelleInstallation
 
         private void StartProcessTimer()
         {
+            // The ticks run on the UI thread, so the step event reaches the wizard there.
+            _checkProcessTimer.SynchronizingObject = this;
             _checkProcessTimer.Elapsed += OnTimedEvent;
             _checkProcessTimer.Enabled = true;
         }
