@@ -286,7 +286,7 @@ namespace valreza.Installer.WinForm.Forms
                 LblStatusCaptureThisDienste.Location = new Point(30, 441);
                 PbCaptureThisDienste.Location = new Point(195, 437);
                 LblStatusFinsh.Location = new Point(20, 476);
-                PbFinish.Location = new Point(183, 472);
+                PbFinish.Location = new Point(195, 472);
 
                 // This is a relative path, resolved against the working directory. A manifest file
                 // there marks the run as external.

@@ -125,7 +125,7 @@ namespace valreza.Installer.WinForm.Forms.UserControls
         }
 
         /// <summary>
-        /// Clears the icons of a previous run. The done flags are not reset here.
+        /// Clears the icons and the done flags of a previous run.
         /// </summary>
         private void ResetExtractPb()
         {
@@ -134,6 +134,9 @@ namespace valreza.Installer.WinForm.Forms.UserControls
                 PbExtractAssistantProduct.Image = null;
                 PbExtractPreparedDatabase.Image = null;
                 PbExtractOmniPageSDK.Image = null;
+                _extractCaptureThisVersionDone = false;
+                _extractPartnerDatenbankDone = false;
+                _extractNuanceDone = false;
             }
             catch (Exception exception)
             {

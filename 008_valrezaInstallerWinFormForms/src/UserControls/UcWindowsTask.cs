@@ -84,15 +84,13 @@ namespace valreza.Installer.WinForm.Forms.UserControls
             {
                 // Each entry has its own catch. One failure is logged and shown, the loop goes on,
                 // and the event is still raised afterwards. Only an error outside the loop, such
-                // as a missing task list, skips the event. With an empty list the loading image
-                // stays and the event is raised at once.
+                // as a missing task list, skips the event. The success image follows the loop when
+                // no entry failed, also for an empty list.
+                var anyTaskFailed = false;
                 foreach (GlobalConfig.ConfigObject.WindowsTask task in CaptureThisManifest.Config.Task.WindowsTask)
                 {
                     try
                     {
-                        // This is set before the work, so the image ends up showing the outcome of
-                        // the last entry: a failure followed by a success shows success.
-                        PbCreateTask.Invoke(new Action(() => PbCreateTask.Image = Resources.success));
                         WindowsCaptureThisTask windowsTask = new WindowsCaptureThisTask();
                         string userName = CaptureThisManifest.ServiceUser.Name;
 
@@ -122,9 +120,12 @@ namespace valreza.Installer.WinForm.Forms.UserControls
                         ExceptionHandler.Handle(e);
                         LoggingInstaller.LogError(e, Log);
                         PbCreateTask.Invoke(new Action(() => PbCreateTask.Image = Resources.failed));
+                        anyTaskFailed = true;
                     }
                 }
 
+                if (!anyTaskFailed)
+                    PbCreateTask.Invoke(new Action(() => PbCreateTask.Image = Resources.success));
                 Invoke(new Action(RaiseEvent));
             }
             catch (Exception e)

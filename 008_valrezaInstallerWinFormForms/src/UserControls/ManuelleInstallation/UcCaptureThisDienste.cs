@@ -72,10 +72,9 @@ namespace valreza.Installer.WinForm.Forms.UserControls.ManuelleInstallation
                 {
                     try
                     {
-                        // Only values strictly inside the range are set. With Minimum 0 and
-                        // Maximum 9, reports 1 to 8 move the bar, and 0, 9 or anything outside is
-                        // ignored.
-                        if (PbServiceStatus.Minimum < percent && percent < PbServiceStatus.Maximum)
+                        // Values above Minimum up to Maximum are set. With Minimum 0 and Maximum 9,
+                        // reports 1 to 9 move the bar, and 0 or anything outside is ignored.
+                        if (PbServiceStatus.Minimum < percent && percent <= PbServiceStatus.Maximum)
                         {
                             PbServiceStatus.Value = percent;
                         }

@@ -184,6 +184,7 @@ namespace valreza.Installer.WinForm.Forms.UserControls.ManuelleInstallation
                 ClsExe lizenz = new ClsExe(DefaultNuanceLizenzToolPath, "NuanceLT.exe");
                 lizenz.StartExe();
 
+                _currentProcess?.Dispose();
                 _currentProcess = lizenz.CurrentProcess;
                 _status = NuanceStatus.Lizenz;
                 StartProcessTimer();
@@ -210,6 +211,7 @@ namespace valreza.Installer.WinForm.Forms.UserControls.ManuelleInstallation
                 ClsExe nuanceExe = new ClsExe(dstPath ?? "", CaptureThisManifest.InstallerFiles.NuancePackages.CRedistributable.FileName);
                 nuanceExe.StartExe();
 
+                _currentProcess?.Dispose();
                 _currentProcess = nuanceExe.CurrentProcess;
                 _status = NuanceStatus.CRedistributable;
                 StartProcessTimer();
@@ -234,6 +236,8 @@ namespace valreza.Installer.WinForm.Forms.UserControls.ManuelleInstallation
         {
             // The ticks run on the UI thread, so the step event reaches the wizard there.
             _checkProcessTimer.SynchronizingObject = this;
+            // Each step calls this again, so the handler is taken off first and runs once a tick.
+            _checkProcessTimer.Elapsed -= OnTimedEvent;
             _checkProcessTimer.Elapsed += OnTimedEvent;
             _checkProcessTimer.Enabled = true;
         }

@@ -107,14 +107,13 @@ namespace valreza.Installer.WinForm.Forms.UserControls.ManuelleInstallation
         private async void InstallServices()
         {
             // Progress<int> is created on the UI thread and posts each report back to it, so the
-            // bar can be set directly. Only values strictly between Minimum and Maximum are
-            // applied. With Maximum 9, reports 1 to 8 move the bar, while 0 and 9 are dropped, so
-            // the bar never shows full.
+            // bar can be set directly. Values above Minimum up to Maximum are applied. With
+            // Maximum 9, reports 1 to 9 move the bar and 0 is dropped.
             var progress = new Progress<int>(percent =>
             {
                 try
                 {
-                    if (PbServiceStatus.Minimum < percent && percent < PbServiceStatus.Maximum)
+                    if (PbServiceStatus.Minimum < percent && percent <= PbServiceStatus.Maximum)
                     {
                         PbServiceStatus.Value = percent;
                     }
