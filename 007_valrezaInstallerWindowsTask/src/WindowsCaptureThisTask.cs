@@ -71,9 +71,10 @@ namespace valreza.Installer.WindowsTask
             }
             catch (Exception ex)
             {
-                // Failures are only logged, so the caller cannot tell whether the job was
+                // Failures are logged and thrown on, so the caller knows the job was not
                 // registered.
                 LoggingInstaller.LogError(ex, Log);
+                throw;
             }
         }
 
