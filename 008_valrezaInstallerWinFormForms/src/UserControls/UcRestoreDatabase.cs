@@ -598,8 +598,8 @@ namespace valreza.Installer.WinForm.Forms.UserControls
                 string workflowPath = CaptureThisManifest.CaptureThisInstallPath + "\\Workflow1\\Storage_" + CaptureThisManifest.ProfilName;
                 LoggingInstaller.LogDebug("ChangeSqlWorkflowPath() workflowPath: " + workflowPath, Log);
 
-                _sqlCore.SqlDatabaseTasks.SetWorkflowPath(workflowPath, CaptureThisManifest.SqlData.DataBase);
-                PbChangeSqlWorkflow.Invoke(new Action(() => PbChangeSqlWorkflow.Image = Resources.success));
+                var updated = _sqlCore.SqlDatabaseTasks.SetWorkflowPath(workflowPath, CaptureThisManifest.SqlData.DataBase);
+                PbChangeSqlWorkflow.Invoke(new Action(() => PbChangeSqlWorkflow.Image = updated ? Resources.success : Resources.failed));
             }
             catch (Exception e)
             {
@@ -614,8 +614,8 @@ namespace valreza.Installer.WinForm.Forms.UserControls
             PbChangeSqlProfileName.Invoke(new Action(() => PbChangeSqlProfileName.Image = Resources.loading));
             try
             {
-                _sqlCore.SqlDatabaseTasks.SetProfileDisplayName(CaptureThisManifest.ProfilName, CaptureThisManifest.SqlData.DataBase);
-                PbChangeSqlProfileName.Invoke(new Action(() => PbChangeSqlProfileName.Image = Resources.success));
+                var updated = _sqlCore.SqlDatabaseTasks.SetProfileDisplayName(CaptureThisManifest.ProfilName, CaptureThisManifest.SqlData.DataBase);
+                PbChangeSqlProfileName.Invoke(new Action(() => PbChangeSqlProfileName.Image = updated ? Resources.success : Resources.failed));
             }
             catch (Exception e)
             {
