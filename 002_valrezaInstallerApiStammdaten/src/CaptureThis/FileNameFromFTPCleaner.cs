@@ -15,10 +15,10 @@ namespace valreza.Installer.Api.Stammdaten.CaptureThis
             {
                 // The markers are tried in this order and the first match wins,
                 // case-insensitively.
-                string[] stringarray = {"CaptureThis!", "CaptureThis_", "VALREZA_"};
-                foreach (var name in stringarray)
+                string[] productMarkers = {"CaptureThis!", "CaptureThis_", "VALREZA_"};
+                foreach (var marker in productMarkers)
                 {
-                    var foundIndex = fileName.IndexOf(name, StringComparison.OrdinalIgnoreCase);
+                    var foundIndex = fileName.IndexOf(marker, StringComparison.OrdinalIgnoreCase);
                     if (foundIndex >= 0) return fileName.Substring(foundIndex);
                 }
                 // With no marker, the first 49 characters are dropped; shorter names throw, are

@@ -42,25 +42,25 @@ namespace valreza.Installer.Api.Stammdaten.CaptureThis
             }
         }
 
-        private string GetExtentsion(string fileName)
+        private string GetExtentsion(string lastPart)
         {
-            return fileName.Split('.').Last();
+            return lastPart.Split('.').Last();
         }
 
-        private string CheckRevisionSvnNumber(string fileName)
+        private string CheckRevisionSvnNumber(string part)
         {
-            if (fileName.StartsWith("R"))
+            if (part.StartsWith("R"))
             {
-                return fileName;
+                return part;
             }
 
             return string.Empty;
         }
 
-        private bool CheckIsFullVersion(string fileName)
+        private bool CheckIsFullVersion(string lastPart)
         {
             // The extension is dropped first: "Update.zip" and "Update.7z" both count as an update.
-            if (!Path.GetFileNameWithoutExtension(fileName).ToLower().Equals("update"))
+            if (!Path.GetFileNameWithoutExtension(lastPart).ToLower().Equals("update"))
                 return true;
 
             return false;
@@ -78,9 +78,8 @@ namespace valreza.Installer.Api.Stammdaten.CaptureThis
             try
             {
                 // Tabs are separators as well as the given character.
-                char[] whiteSpace = { ' ', '\t', separator };
-                var result = fileName.Split(whiteSpace);
-                return result;
+                char[] separators = { ' ', '\t', separator };
+                return fileName.Split(separators);
             }
             catch (Exception ex)
             {

@@ -27,9 +27,9 @@ namespace valreza.Installer.Api.Stammdaten.PartnerDatenbank
                 var fileNameWithoutExtension = Path.GetFileNameWithoutExtension(fileinfo.Name);
                 // With the prefixes removed, "VALREZA_Demo_1.2.3.db" becomes "Demo_1.2.3", giving
                 // product "Demo" and version "1.2.3".
-                var update = fileNameWithoutExtension.Replace("CaptureThis_", "").Replace("VALREZA_", "");
-                datenbank.ProductName = GetProductname(update);
-                datenbank.FileVersionNumber = GetVersion(update);
+                var productAndVersion = fileNameWithoutExtension.Replace("CaptureThis_", "").Replace("VALREZA_", "");
+                datenbank.ProductName = GetProductName(productAndVersion);
+                datenbank.FileVersionNumber = GetVersion(productAndVersion);
                 // A name that does not exist locally gets size 0 instead of the exception
                 // FileInfo.Length would throw.
                 if (fileinfo.Exists)
@@ -68,7 +68,7 @@ namespace valreza.Installer.Api.Stammdaten.PartnerDatenbank
             return string.Empty;
         }
 
-        private string GetProductname(string fileNameWithoutExtension)
+        private string GetProductName(string fileNameWithoutExtension)
         {
             var result = fileNameWithoutExtension;
             try

@@ -33,11 +33,6 @@ namespace valreza.Installer.Api.Stammdaten.PartnerDatenbank
 
         public PartnerDatenbank()
         {
-            try { }
-            catch (Exception e)
-            {
-                LoggingInstaller.LogError(e, Log);
-            }
         }
 
         /// <summary>
@@ -71,7 +66,7 @@ namespace valreza.Installer.Api.Stammdaten.PartnerDatenbank
                 // Size, FileName and ProductName keep their defaults.
                 Size = fileInfo.Length;
                 FileName = fileInfo.Name;
-                ProductName = GetProductname(fileInfo);
+                ProductName = GetProductName(fileInfo);
             }
             catch (Exception e)
             {
@@ -79,7 +74,7 @@ namespace valreza.Installer.Api.Stammdaten.PartnerDatenbank
             }
         }
 
-        private string GetProductname(FileInfo fileInfo)
+        private string GetProductName(FileInfo fileInfo)
         {
             var fileName = GetNameWithoutExtension(fileInfo);
             var productName = fileName;
