@@ -14,9 +14,7 @@ namespace valreza.Installer.GlobalConfig
                 {
                     // Fields absent from the JSON stay at their defaults, so nested sections can
                     // be null.
-                    InstallerConfig installerConfig = JsonConvert.DeserializeObject<InstallerConfig>(s.ReadToEnd());
-
-                    return installerConfig;
+                    return JsonConvert.DeserializeObject<InstallerConfig>(s.ReadToEnd());
                 }
             } else {
                 // Callers must handle null when the file is missing.

@@ -93,7 +93,7 @@ namespace valreza.Installer.GlobalConfig.ConfigObject
     }
 
     public class GeneralPath {
-        public List<GuardInstallPath> InstallPath { get; set; }
+        public List<InstallPath> InstallPath { get; set; }
     }
 
     public class WindowsTask
@@ -131,7 +131,7 @@ namespace valreza.Installer.GlobalConfig.ConfigObject
     {
     }
 
-    public class GuardInstallPath : FtpPathItem
+    public class InstallPath : FtpPathItem
     {
     }
 
