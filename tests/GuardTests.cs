@@ -126,8 +126,8 @@ namespace valreza.Installer.Tests
         public void PageGuardsWithTwoRulesPassTheirCombinedResultToTheCore()
         {
             var core = new GuardCore();
-            core.GuardUcUcPoductSelection.ValidationPartnerDatenbank.CheckValidation(false);
-            core.GuardUcUcPoductSelection.ValidationVersion.CheckValidation(true);
+            core.GuardUcProductSelection.ValidationPartnerDatenbank.CheckValidation(false);
+            core.GuardUcProductSelection.ValidationVersion.CheckValidation(true);
             Assert.False(core.ProgressAllowed);
 
             core.GuardUcRestoreDatabase.ValidationRestoreDatabase.CheckValidation(true);
@@ -173,8 +173,8 @@ namespace valreza.Installer.Tests
         public void EveryStateMainSetsKeepsNextAllowedAndAPageGuardStillSetsIt()
         {
             var core = new GuardCore();
-            core.GuardUcUcPoductSelection.ValidationVersion.CheckValidation(true);
-            core.GuardUcUcPoductSelection.ValidationPartnerDatenbank.CheckValidation(true);
+            core.GuardUcProductSelection.ValidationVersion.CheckValidation(true);
+            core.GuardUcProductSelection.ValidationPartnerDatenbank.CheckValidation(true);
             core.GuardUcInstallationTarget.GuardInstallPath.CheckValidation(ExistingPath);
             core.GuardUcInstallationTarget.GuardDriveExists.CheckValidation(ExistingPath);
             core.GuardUcInstallationTarget.GuardClientName.CheckValidation("Demo1");

@@ -39,7 +39,7 @@ public class GuardCore
     private static readonly ILog Log = LogManager.GetLogger(nameof(GuardUcProductSelection));
 
     public GuardUcInstallationTarget GuardUcInstallationTarget;
-    public GuardUcProductSelection GuardUcUcPoductSelection;
+    public GuardUcProductSelection GuardUcProductSelection;
     public GuardUcSql GuardUcSql;
     public GuardUcDownload GuardUcDownload;
     public GuardUcExtract GuardUcExtract;
@@ -88,10 +88,10 @@ public class GuardCore
             ProgressAllowed = false;
 
             /// UserControls
-            GuardUcUcPoductSelection = new GuardUcProductSelection();
+            GuardUcProductSelection = new GuardUcProductSelection();
             // Every page guard reports into the same handler, so ProgressAllowed always reflects
             // whichever guard fired last, not the current page.
-            GuardUcUcPoductSelection.OnProgressAllowed += SetProgressAllowed;
+            GuardUcProductSelection.OnProgressAllowed += SetProgressAllowed;
 
             GuardUcInstallationTarget = new GuardUcInstallationTarget();
             GuardUcInstallationTarget.OnProgressAllowed += SetProgressAllowed;
@@ -193,9 +193,8 @@ public class GuardCore
             // The exact type is required here, so a derived event type is dropped; null args throw
             // and are logged.
             if (e.GetType() !=typeof(GuardValidationSqlServiceEvent)) return;
-            var gurdSqlServiceEvent = (GuardValidationSqlServiceEvent)e;
 
-            SendSqlStatus?.Invoke(this, gurdSqlServiceEvent);
+            SendSqlStatus?.Invoke(this, e);
         }
         catch (Exception ex)
         {
@@ -218,7 +217,7 @@ public class GuardCore
             switch (_currentStep)
             {
                 case EnumStep.Start:
-                    ProgressAllowed = GuardUcUcPoductSelection.UcProgressAllowed;
+                    ProgressAllowed = GuardUcProductSelection.UcProgressAllowed;
                     SendProgressAllowed?.Invoke(this, ProgressAllowed);
                     break;
                 case EnumStep.Target:

@@ -217,7 +217,7 @@ namespace valreza.Installer.WinForm.Forms
             {
                 LoggingInstaller.LogDebug("CreateUserControls", Log);
                 // SoftwareSelection_0
-                _ucProductSelection = new UcProductSelection(CaptureThisManifest, Guard.GuardUcUcPoductSelection, _apiClient);
+                _ucProductSelection = new UcProductSelection(CaptureThisManifest, Guard.GuardUcProductSelection, _apiClient);
 
                 // InstallationTarget_1
                 _ucInstallationTarget = new UcInstallationTarget(CaptureThisManifest, Guard.GuardUcInstallationTarget, Guard.GuardWindowsUser);

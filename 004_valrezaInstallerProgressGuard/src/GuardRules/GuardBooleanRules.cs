@@ -40,8 +40,7 @@ namespace valreza.Installer.ProgressGuard.GuardRules
           return;
         }
 
-        var inputValue = (bool) (object)input;
-        RuleIsValid = inputValue;
+        RuleIsValid = (bool) (object)input;
       }
       catch (Exception e)
       {

@@ -52,9 +52,8 @@ namespace valreza.Installer.ProgressGuard.Sql
       try
       {
         if (e.GetType() != typeof(GuardValidationSqlServiceEvent)) return;
-        var ev = (GuardValidationSqlServiceEvent)e;
         UcProgressAllowed = GuardSqlCheckSqlService.RuleIsValid ;
-        OnProgressAllowed?.Invoke(this, ev );
+        OnProgressAllowed?.Invoke(this, e);
       }
       catch (Exception ex)
       {

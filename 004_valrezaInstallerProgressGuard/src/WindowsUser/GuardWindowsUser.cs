@@ -60,11 +60,11 @@ public class GuardWindowsUser : IGuard
             // Only an exact GuardValidationEvent is accepted; other args are ignored and the flag
             // is left as it was.
             if (e.GetType() != typeof(GuardValidationEvent)) return;
-            var gueardValidationEvent = (GuardValidationEvent)e;
+            var guardValidationEvent = (GuardValidationEvent)e;
 
-            UcProgressAllowed = gueardValidationEvent.IsValid;
+            UcProgressAllowed = guardValidationEvent.IsValid;
 
-            OnProgressAllowed?.Invoke(this, gueardValidationEvent);
+            OnProgressAllowed?.Invoke(this, guardValidationEvent);
         }
         catch (Exception ex)
         {

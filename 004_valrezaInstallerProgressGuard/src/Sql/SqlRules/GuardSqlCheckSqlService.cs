@@ -40,8 +40,7 @@ namespace valreza.Installer.ProgressGuard.Sql.SqlRules
       try
       {
         if (typeof(T) != typeof(Boolean)) return;
-        var inputValue = (bool)(object)input;
-        RuleIsValid =  inputValue;
+        RuleIsValid = (bool)(object)input;
       }
       catch (Exception e)
       {

@@ -43,11 +43,10 @@ namespace valreza.Installer.ProgressGuard.UserControls.UcExtract
          try
          {
             if (e.GetType() != typeof(GuardValidationEvent)) return;
-            GuardValidationEvent guardValidationEvent = (GuardValidationEvent)e;
 
             UcProgressAllowed = ValidationExtractFinished.RuleIsValid;
             // Forwards the rule's event as it is; the step result is in UcProgressAllowed.
-            OnProgressAllowed?.Invoke(this, guardValidationEvent);
+            OnProgressAllowed?.Invoke(this, e);
          }
          catch (Exception ex)
          {

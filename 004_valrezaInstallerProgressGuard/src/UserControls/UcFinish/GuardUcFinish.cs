@@ -43,12 +43,11 @@ namespace valreza.Installer.ProgressGuard.UserControls.UcFinish
          try
          {
             if (e.GetType() != typeof(GuardValidationEvent)) return;
-            GuardValidationEvent guardValidationEvent = (GuardValidationEvent) e;
 
             UcProgressAllowed = ValidationInstallComplete.RuleIsValid;
             // Passes on the rule's own event unchanged; listeners read UcProgressAllowed for the
             // step result.
-            OnProgressAllowed?.Invoke(this, guardValidationEvent);
+            OnProgressAllowed?.Invoke(this, e);
          }
          catch (Exception ex)
          {

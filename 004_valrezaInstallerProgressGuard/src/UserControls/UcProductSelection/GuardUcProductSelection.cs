@@ -61,18 +61,14 @@ public class GuardUcProductSelection : IGuardUc
         try
         {
             if (e.GetType() != typeof(GuardValidationEvent)) return;
-            var gurdValidationEvent = (GuardValidationEvent)e;
-            
-            
-            var valVersionIsValid = ValidationVersion.RuleIsValid;
-            var valPartnerdatenbankIsValid = ValidationPartnerDatenbank.RuleIsValid;
+            var guardValidationEvent = (GuardValidationEvent)e;
 
             // Version and partner database must both be valid; the Nuance rule is not included.
-            UcProgressAllowed = valVersionIsValid && valPartnerdatenbankIsValid;
+            UcProgressAllowed = ValidationVersion.RuleIsValid && ValidationPartnerDatenbank.RuleIsValid;
 
             // The combined flag is forwarded with the rule's info text, so GuardCore does not see
             // the IsValid of the single rule that fired.
-            OnProgressAllowed?.Invoke(this, new GuardValidationEvent { IsValid = UcProgressAllowed, InfoText = gurdValidationEvent.InfoText });
+            OnProgressAllowed?.Invoke(this, new GuardValidationEvent { IsValid = UcProgressAllowed, InfoText = guardValidationEvent.InfoText });
         }
         catch (Exception ex)
         {

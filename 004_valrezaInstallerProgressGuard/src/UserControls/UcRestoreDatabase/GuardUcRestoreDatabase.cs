@@ -51,7 +51,7 @@ public class GuardUcRestoreDatabase : IGuardUc
         try
         {
             if (e.GetType() != typeof(GuardValidationEvent)) return;
-            var gurdValidationEvent = (GuardValidationEvent)e;
+            var guardValidationEvent = (GuardValidationEvent)e;
 
             // Both flags are read fresh on each event, so the order in which the two rules fire
             // does not matter.
@@ -59,7 +59,7 @@ public class GuardUcRestoreDatabase : IGuardUc
             
             // The combined UcProgressAllowed is passed on with the rule's info text, so GuardCore
             // takes it and not the IsValid of the rule that fired.
-            OnProgressAllowed?.Invoke(this, new GuardValidationEvent { IsValid = UcProgressAllowed, InfoText = gurdValidationEvent.InfoText });
+            OnProgressAllowed?.Invoke(this, new GuardValidationEvent { IsValid = UcProgressAllowed, InfoText = guardValidationEvent.InfoText });
 
 
         }

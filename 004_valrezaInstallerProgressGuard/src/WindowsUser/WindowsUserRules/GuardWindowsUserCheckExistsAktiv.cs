@@ -38,8 +38,7 @@ public class GuardWindowsUserCheckExistsAktiv : GuardStringRules
             StatusAccount = "";
             StatusPassword = "";
             IsAccountExist = false;
-            // The same property is set twice; IsPasswordCorrect keeps its default false.
-            IsAccountExist = false;
+            IsPasswordCorrect = false;
             RuleIsValid = false;
             StatusText = "";
         }

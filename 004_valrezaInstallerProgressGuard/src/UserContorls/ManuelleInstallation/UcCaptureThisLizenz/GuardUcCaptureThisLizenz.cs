@@ -41,12 +41,11 @@ namespace valreza.Installer.ProgressGuard.UserContorls.ManuelleInstallation.UcCa
                 // Only a GuardValidationEvent updates the state; an exact type match means
                 // subclasses are ignored too.
                 if (e.GetType() != typeof(GuardValidationEvent)) return;
-                var evnt = (GuardValidationEvent)e;
 
                 // The value is read from the rule itself, not from the event, so it always
                 // reflects the rule's latest state.
                 UcProgressAllowed = ValidationCaptureThisLizenzExist.RuleIsValid;
-                OnProgressAllowed?.Invoke(this, evnt);
+                OnProgressAllowed?.Invoke(this, e);
             }
             catch (Exception ex)
             {

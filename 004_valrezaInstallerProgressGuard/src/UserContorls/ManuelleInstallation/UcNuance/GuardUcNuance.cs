@@ -20,8 +20,8 @@ namespace valreza.Installer.ProgressGuard.UserContorls.ManuelleInstallation.UcNu
             {
                 // The step starts blocked until the rule reports a valid result.
                 UcProgressAllowed = false;
-                ValidationCaptureThisUpdated = new GuardNuanceExist();
-                ValidationCaptureThisUpdated.OnCheckValidation += SwitchProgressAllowed;
+                ValidationNuanceExist = new GuardNuanceExist();
+                ValidationNuanceExist.OnCheckValidation += SwitchProgressAllowed;
             }
             catch (Exception ex)
             {
@@ -29,7 +29,7 @@ namespace valreza.Installer.ProgressGuard.UserContorls.ManuelleInstallation.UcNu
             }
         }
 
-        public GuardNuanceExist ValidationCaptureThisUpdated;
+        public GuardNuanceExist ValidationNuanceExist;
         public event EventHandler<EventArgs> OnProgressAllowed;
 
         public bool UcProgressAllowed { get; set; }
@@ -41,12 +41,11 @@ namespace valreza.Installer.ProgressGuard.UserContorls.ManuelleInstallation.UcNu
                 // Only a GuardValidationEvent updates the state; an exact type match means
                 // subclasses are ignored too.
                 if (e.GetType() != typeof(GuardValidationEvent)) return;
-                var evnt = (GuardValidationEvent)e;
 
                 // The value is read from the rule behind the field, whose type is
                 // GuardNuanceExist.
-                UcProgressAllowed = ValidationCaptureThisUpdated.RuleIsValid;
-                OnProgressAllowed?.Invoke(this, evnt);
+                UcProgressAllowed = ValidationNuanceExist.RuleIsValid;
+                OnProgressAllowed?.Invoke(this, e);
             }
             catch (Exception ex)
             {

@@ -52,9 +52,8 @@ namespace valreza.Installer.ProgressGuard.UserControls.ManuelleInstallation.UcCa
       {
         // Exact type match, so subclasses of GuardValidationEvent are ignored.
         if (e.GetType() != typeof(GuardValidationEvent)) return;
-        var ev = (GuardValidationEvent)e;
         UcProgressAllowed = ValidationCaptureThisDiensteRun.RuleIsValid ;
-        OnProgressAllowed?.Invoke(this, ev );
+        OnProgressAllowed?.Invoke(this, e);
       }
       catch (Exception ex)
       {

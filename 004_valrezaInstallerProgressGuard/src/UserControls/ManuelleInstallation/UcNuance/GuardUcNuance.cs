@@ -28,8 +28,8 @@ namespace valreza.Installer.ProgressGuard.UserControls.ManuelleInstallation.UcNu
             UcProgressAllowed = false;
             // Start to set all Guardrules to valid if they are not open from the beginning (or at least set the input to valid.
             // Guardrules for Gui:
-            ValidationCaptureThisUpdated = new GuardNuanceExist();
-            ValidationCaptureThisUpdated.OnCheckValidation += SwitchProgressAllowed;
+            ValidationNuanceExist = new GuardNuanceExist();
+            ValidationNuanceExist.OnCheckValidation += SwitchProgressAllowed;
          }
          catch (Exception ex)
          {
@@ -37,18 +37,17 @@ namespace valreza.Installer.ProgressGuard.UserControls.ManuelleInstallation.UcNu
          }
       }
 
-      public GuardNuanceExist ValidationCaptureThisUpdated;
+      public GuardNuanceExist ValidationNuanceExist;
 
       public void SwitchProgressAllowed(object sender, EventArgs e)
       {
          try
          {
             if (e.GetType() != typeof(GuardValidationEvent)) return;
-            GuardValidationEvent guardValidationEvent = (GuardValidationEvent)e;
 
-            UcProgressAllowed = ValidationCaptureThisUpdated.RuleIsValid;
+            UcProgressAllowed = ValidationNuanceExist.RuleIsValid;
             // Forwards the rule's event unchanged; the step result is in UcProgressAllowed.
-            OnProgressAllowed?.Invoke(this, guardValidationEvent);
+            OnProgressAllowed?.Invoke(this, e);
          }
          catch (Exception ex)
          {

@@ -107,15 +107,13 @@ namespace valreza.Installer.ProgressGuard.UserControls.UcInstallationTarget.UcIn
             }
 
             // check that no special character is contained
-            string[] listInput = {$"{split[0]}", $"{split[1]}"};
-
-            // foreach item in listInput, check if forbidden (not (A-z))character are included
-            foreach (string oneInput in listInput)
+            // foreach part, check if forbidden (not (A-z))character are included
+            foreach (string oneInput in split)
             {
                // Both parts may only contain letters, digits, dot and hyphen; an empty part also
                // matches here and is caught by the pattern check below.
-               Regex forbiddenChar = new Regex("^[0-9A-Za-z.-]*$", RegexOptions.IgnoreCase);
-               if (forbiddenChar.IsMatch(oneInput))
+               Regex allowedChars = new Regex("^[0-9A-Za-z.-]*$", RegexOptions.IgnoreCase);
+               if (allowedChars.IsMatch(oneInput))
                {
                   continue;
                }

@@ -30,7 +30,7 @@ namespace valreza.Installer.ProgressGuard.UserControls.UcInstallationTarget.UcIn
       /// </summary>
       public override void CheckValidation<T>(T input)
       {
-         Regex forbiddenChar = new Regex("^[0-9A-Za-z.-]*$", RegexOptions.IgnoreCase);
+         Regex allowedChars = new Regex("^[0-9A-Za-z.-]*$", RegexOptions.IgnoreCase);
          Regex regexNameFormatValid = new Regex(@"\w+\\\w+", RegexOptions.IgnoreCase);
          RuleIsValid = false;
          try
@@ -64,11 +64,11 @@ namespace valreza.Installer.ProgressGuard.UserControls.UcInstallationTarget.UcIn
 
             // check that no special character is contained
 
-            // foreach item in listInput, check if forbidden (not (A-z))character are included
+            // foreach part, check if forbidden (not (A-z))character are included
             foreach (string oneInput in split)
             {
                
-               if (forbiddenChar.IsMatch(oneInput))
+               if (allowedChars.IsMatch(oneInput))
                {
                   continue;
                }
