@@ -42,15 +42,15 @@ namespace valreza.Installer.Services
             DisplayName = displayName;
             StartMode = startMode;
             Account = account;
-            // Install runs here, so changing a property after construction does not reach the
-            // child installers already created.
-            Install();
+            // The child installers are built here, so changing a property after construction does
+            // not reach them.
+            CreateInstallers();
         }
 
         /// <summary>
-        /// The means though which the service is installed.
+        /// The means through which the service is installed.
         /// </summary>
-        private void Install()
+        private void CreateInstallers()
         {
             // The process installer supplies the account; the service installer supplies name,
             // display name, description and start type.
@@ -79,18 +79,10 @@ namespace valreza.Installer.Services
         {
             base.Commit(savedState);
 
-            // Start failures are rethrown unchanged, so a service that will not start fails the
-            // commit.
-            try
+            // Start failures are thrown on, so a service that will not start fails the commit.
+            using (var controller = new System.ServiceProcess.ServiceController(ServiceName))
             {
-                using (var controller = new System.ServiceProcess.ServiceController(ServiceName))
-                {
-                    controller.Start();
-                }
-            }
-            catch
-            {
-                throw;
+                controller.Start();
             }
         }
     }

@@ -32,9 +32,9 @@ namespace valreza.Installer.Services
         private static List<ValrezaService> _serviceList;
 
         /// <summary>
-        /// Lists the composer.
+        /// Fills the service list.
         /// </summary>
-        private static void ListComposer()
+        private static void ComposeServiceList()
         {
             // Order here is the install order and the progress order; ServiceGuard comes last.
             _serviceList.Add(new ValrezaService
@@ -95,7 +95,7 @@ namespace valreza.Installer.Services
         }
 
         /// <summary>
-        /// Installs the specified install path.
+        /// Installs and starts the services that are not installed yet, running as Local System.
         /// </summary>
         /// <param name="installPath">The install path.</param>
         /// <param name="progress">The progress.</param>
@@ -110,37 +110,37 @@ namespace valreza.Installer.Services
             try
             {
                 _serviceList = new List<ValrezaService>();
-                ListComposer();
+                ComposeServiceList();
 
                 // Must run before the loop; StartService appends _params to every service command
                 // line.
-                ParamsComposer(dbServer, dbDatabase, dbUser, dbUserPassword, dbPort, dbWf);
+                ComposeParams(dbServer, dbDatabase, dbUser, dbUserPassword, dbPort, dbWf);
 
-                int actualServiceToInstall = 0;
-                foreach (var actualService in _serviceList)
+                int installedServices = 0;
+                foreach (var service in _serviceList)
                 {
                     try
                     {
                         // Services already present are skipped and not counted, so progress
                         // reports only the newly installed ones.
-                        if (ServiceExists(actualService.Name))
+                        if (ServiceExists(service.Name))
                         {
                             continue;
                         }
 
                         // Process installer with Local System; the overload below runs the
                         // services under a given user instead.
-                        LoggingInstaller.LogDebug("Starting: " + actualService.Name, null);
+                        LoggingInstaller.LogDebug("Starting: " + service.Name, null);
                         var serviceProcessInstaller = new ServiceProcessInstaller
                         {
                             Account = ServiceAccount.LocalSystem
                         };
 
-                        StartService(installPath, actualService, serviceProcessInstaller);
+                        StartService(installPath, service, serviceProcessInstaller);
 
                         // Reports a running count: 1 after the first new service, 2 after the
                         // second, and so on.
-                        progress.Report(actualServiceToInstall = actualServiceToInstall + 1);
+                        progress.Report(installedServices = installedServices + 1);
                     }
                     catch (Exception exception)
                     {
@@ -165,21 +165,21 @@ namespace valreza.Installer.Services
             try
             {
                 _serviceList = new List<ValrezaService>();
-                ListComposer();
+                ComposeServiceList();
 
-                ParamsComposer(dbServer, dbDatabase, dbUser, dbUserPassword, dbPort, dbWf);
+                ComposeParams(dbServer, dbDatabase, dbUser, dbUserPassword, dbPort, dbWf);
 
-                int actualServiceToInstall = 0;
-                foreach (var actualService in _serviceList)
+                int installedServices = 0;
+                foreach (var service in _serviceList)
                 {
                     try
                     {
-                        if (ServiceExists(actualService.Name))
+                        if (ServiceExists(service.Name))
                         {
                             continue;
                         }
 
-                        LoggingInstaller.LogDebug("Starting: " + actualService.Name, null);
+                        LoggingInstaller.LogDebug("Starting: " + service.Name, null);
                         var serviceProcessInstaller = new ServiceProcessInstaller
                         {
                             Account = ServiceAccount.User,
@@ -187,9 +187,9 @@ namespace valreza.Installer.Services
                             Password = serviceUserPassword
                         };
 
-                        StartService(installPath, actualService, serviceProcessInstaller);
+                        StartService(installPath, service, serviceProcessInstaller);
 
-                        progress.Report(actualServiceToInstall = actualServiceToInstall + 1);
+                        progress.Report(installedServices = installedServices + 1);
                     }
                     catch (Exception exception)
                     {
@@ -258,8 +258,8 @@ namespace valreza.Installer.Services
             try
             {
                 _serviceList = new List<ValrezaService>();
-                ListComposer();
-                // ServiceGuard is already in the list from ListComposer; the second entry is
+                ComposeServiceList();
+                // ServiceGuard is already in the list from ComposeServiceList; the second entry is
                 // skipped once the first has removed the service.
                 _serviceList.Add(new ValrezaService
                 {
@@ -267,25 +267,25 @@ namespace valreza.Installer.Services
                     Path = @"valreza.ServiceGuard.exe"
                 });
 
-                foreach (ValrezaService actualService in _serviceList)
+                foreach (ValrezaService service in _serviceList)
                 {
                     try
                     {
                         // Only installed services are removed; missing ones are passed over
                         // without an error.
-                        if (!ServiceExists(actualService.Name))
+                        if (!ServiceExists(service.Name))
                         {
                             continue;
                         }
 
-                        LoggingInstaller.LogInfo(@"Uninstall " + actualService.Name, null);
+                        LoggingInstaller.LogInfo(@"Uninstall " + service.Name, null);
 
-                        var itk = new ServiceInstaller();
+                        var serviceInstaller = new ServiceInstaller();
                         var context = new InstallContext("<<log file path>>", null);
-                        itk.Context = context;
-                        itk.ServiceName = actualService.Name;
+                        serviceInstaller.Context = context;
+                        serviceInstaller.ServiceName = service.Name;
 
-                        itk.Uninstall(null);
+                        serviceInstaller.Uninstall(null);
                     }
                     catch (Exception exception)
                     {
@@ -300,7 +300,7 @@ namespace valreza.Installer.Services
         }
 
         /// <summary>
-        /// Paramses the composer.
+        /// Composes the parameters every service gets on its command line.
         /// </summary>
         /// <param name="dbServer">The database server.</param>
         /// <param name="dbDatabase">The database database.</param>
@@ -308,7 +308,7 @@ namespace valreza.Installer.Services
         /// <param name="dbUserPassword">The database user password.</param>
         /// <param name="dbPort">The database port.</param>
         /// <param name="dbWf">The database wf.</param>
-        private static void ParamsComposer(string dbServer, string dbDatabase, string dbUser, string dbUserPassword, string dbPort, string dbWf)
+        private static void ComposeParams(string dbServer, string dbDatabase, string dbUser, string dbUserPassword, string dbPort, string dbWf)
         {
             try
             {
@@ -327,7 +327,7 @@ namespace valreza.Installer.Services
         }
 
         /// <summary>
-        /// Services the exists.
+        /// Tells whether a service of that name is installed.
         /// </summary>
         /// <param name="serviceName">Name of the service.</param>
         /// <returns></returns>
