@@ -49,7 +49,7 @@ namespace valreza.Installer.SqlCore
         /// receives a connection string that is only non-null once SqlInstanceAndAdminLoginSet is
         /// true.
         /// </summary>
-        public void CreateSubMethods()
+        public void CreateServerAndHelpers()
         {
             Server = CreateServer();
             SqlLoginAndUser = new SqlLoginAndUser(Server);
@@ -75,7 +75,7 @@ namespace valreza.Installer.SqlCore
                     {
                         IntegratedSecurity = true;
                         SqlInstanceAndAdminLoginSet = true;
-                        CreateSubMethods();
+                        CreateServerAndHelpers();
                     }
                 }
                 else
@@ -87,7 +87,7 @@ namespace valreza.Installer.SqlCore
                     {
                         IntegratedSecurity = false;
                         SqlInstanceAndAdminLoginSet = true;
-                        CreateSubMethods();
+                        CreateServerAndHelpers();
                     }
                 }
             }

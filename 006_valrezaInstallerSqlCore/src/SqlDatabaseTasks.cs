@@ -124,8 +124,7 @@ namespace valreza.Installer.SqlCore
                     SELECT TOP 1 state_desc FROM sys.databases WHERE name=@DatabaseName", conn))
                     {
                         cmd.Parameters.Add(new SqlParameter("DatabaseName", databaseName));
-                        var result = cmd.ExecuteScalar();
-                        return result?.ToString();
+                        return cmd.ExecuteScalar()?.ToString();
                     }
                 }
             }
@@ -149,7 +148,7 @@ namespace valreza.Installer.SqlCore
                 var dbEscaped = databaseName.Replace("]", "]]");
                 // The database name cannot be a parameter inside brackets. Doubling "]" keeps, for
                 // example, "a]b" as the single identifier [a]]b].
-                var dbGet = @"USE MASTER;
+                var dbDrop = @"USE MASTER;
                     IF DB_ID(@DatabaseName) IS NOT NULL
                     BEGIN
                         ALTER DATABASE [" + dbEscaped + @"] SET SINGLE_USER WITH ROLLBACK IMMEDIATE;
@@ -158,7 +157,7 @@ namespace valreza.Installer.SqlCore
                 using (var conn = new SqlConnection(_adminConMaster))
                 {
                     conn.Open();
-                    using (var cmd = new SqlCommand(dbGet, conn))
+                    using (var cmd = new SqlCommand(dbDrop, conn))
                     {
                         cmd.Parameters.Add(new SqlParameter("DatabaseName", databaseName));
                         cmd.ExecuteNonQuery();
@@ -371,8 +370,7 @@ namespace valreza.Installer.SqlCore
             {
                 InitialCatalog = database
             };
-            var result = csb.ConnectionString;
-            return result;
+            return csb.ConnectionString;
         }
     }
 }

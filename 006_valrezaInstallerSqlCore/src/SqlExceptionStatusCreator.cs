@@ -26,8 +26,8 @@ namespace valreza.Installer.SqlCore
       }
       // "Leer" stays in every field that the input did not fill, e.g. Short whenever the inner
       // exception is not a SqlException.
-      string status = "Leer";
       string title = "Leer";
+      string header = "Leer";
       string details = "Leer";
       string @short = "Leer";
       int number = 0;
@@ -47,8 +47,8 @@ namespace valreza.Installer.SqlCore
 
             // The outer message becomes Title and the inner one Header (see the property mapping
             // below).
-            status = cfe.Message;
-            title = cfe.InnerException.Message;
+            title = cfe.Message;
+            header = cfe.InnerException.Message;
             details = inputException.ToString();
 
             //https://msdn.microsoft.com/de-de/library/system.data.sqlclient.sqlerror.number(v=vs.110).aspx
@@ -96,15 +96,15 @@ namespace valreza.Installer.SqlCore
           }
           else
           {
-            var csInnerException = "";
+            var innerMessage = "";
             if (cfe?.InnerException != null)
             {
-              csInnerException = cfe.InnerException.Message;
+              innerMessage = cfe.InnerException.Message;
             }
-            status = cfe.Message;
-            title = csInnerException;
+            title = cfe.Message;
+            header = innerMessage;
             details = inputException.ToString();
-            LoggingInstaller.LogInfo(csInnerException);
+            LoggingInstaller.LogInfo(innerMessage);
           }
         }
 
@@ -122,8 +122,8 @@ namespace valreza.Installer.SqlCore
         // Error is always true here, even when the input matched no known type.
         newStatus = new SqlExceptionStatus
         {
-          Title = status,
-          Header = title,
+          Title = title,
+          Header = header,
           Details = details,
           Short = @short,
           Number = number,
@@ -138,7 +138,7 @@ namespace valreza.Installer.SqlCore
         return null;
       }
 
-      LoggingInstaller.LogDebug($"StatusSqlException erfolgreich angelegt: {status}");
+      LoggingInstaller.LogDebug($"StatusSqlException erfolgreich angelegt: {title}");
       return newStatus;
     }
   }

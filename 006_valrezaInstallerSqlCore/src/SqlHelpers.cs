@@ -118,9 +118,9 @@ namespace valreza.Installer.SqlCore
             // Regex.Escape runs first, so characters such as "." or space are prefixed with a
             // backslash. The check still matches the "." or space after it, so these are reported
             // as wrong characters.
-            Match matchServeName = regex.Match(Regex.Escape(serverName));
+            Match matchServerName = regex.Match(Regex.Escape(serverName));
 
-            return matchServeName.Success;
+            return matchServerName.Success;
 
         }
 
@@ -129,10 +129,10 @@ namespace valreza.Installer.SqlCore
         /// </summary>
         public static bool EmptyDetector(string instanceName, string adminLoginName, string adminLoginPassword, string databaseName, string ctUserAndLoginName, string ctUserAndLoginPassword)
         {
-            List<string> categories = new List<string> { instanceName, adminLoginName, adminLoginPassword, databaseName, ctUserAndLoginName, ctUserAndLoginPassword };
-            foreach (string category in categories)
+            List<string> values = new List<string> { instanceName, adminLoginName, adminLoginPassword, databaseName, ctUserAndLoginName, ctUserAndLoginPassword };
+            foreach (string value in values)
             {
-                if (string.IsNullOrEmpty(category))
+                if (string.IsNullOrEmpty(value))
                 {
                     return true;
                 }
@@ -143,10 +143,10 @@ namespace valreza.Installer.SqlCore
 
         public static bool EmptyDetector(string instanceName, string adminLoginName, string adminLoginPassword)
         {
-            List<string> categories = new List<string> { instanceName, adminLoginName, adminLoginPassword };
-            foreach (string category in categories)
+            List<string> values = new List<string> { instanceName, adminLoginName, adminLoginPassword };
+            foreach (string value in values)
             {
-                if (string.IsNullOrEmpty(category))
+                if (string.IsNullOrEmpty(value))
                 {
                     return true;
                 }

@@ -31,23 +31,26 @@ namespace valreza.Installer.SqlCore
       switch (createUserAndLogin)
       {
         case SqlCore.CreateUserAndLogin.LoginOnly:
-          var loginExist = CreateLogin(ctLoginName, ctLoginPassword);
-          return loginExist;
+          return CreateLogin(ctLoginName, ctLoginPassword);
 
         case SqlCore.CreateUserAndLogin.SetUserOnDataBaseOnly:
-          var userExist = CreateUser(ctLoginName, databaseName);
+        {
+          var userCreated = CreateUser(ctLoginName, databaseName);
           // Runs even when CreateUser failed, so a false result can come from either step; the
           // role step then fails on its own when the user is absent.
-          var userInDbExist2 = AddUserToDbOwnerRole(ctLoginName, databaseName);
-          return userExist && userInDbExist2;
+          var roleAdded = AddUserToDbOwnerRole(ctLoginName, databaseName);
+          return userCreated && roleAdded;
+        }
 
         case SqlCore.CreateUserAndLogin.Both:
+        {
           // All three steps run without short-circuiting, so a login failure still attempts the
           // user and the role assignment.
-          var loginExist2 = CreateLogin(ctLoginName, ctLoginPassword);
-          var userExist2 = CreateUser(ctLoginName, databaseName);
-          var userInDbExist3 = AddUserToDbOwnerRole(ctLoginName, databaseName);
-          return loginExist2 && userExist2 && userInDbExist3;
+          var loginCreated = CreateLogin(ctLoginName, ctLoginPassword);
+          var userCreated = CreateUser(ctLoginName, databaseName);
+          var roleAdded = AddUserToDbOwnerRole(ctLoginName, databaseName);
+          return loginCreated && userCreated && roleAdded;
+        }
 
         default:
           throw new ArgumentOutOfRangeException(nameof(createUserAndLogin), createUserAndLogin, null);

@@ -35,55 +35,48 @@ namespace valreza.Installer.SqlCore.SqlService
             switch (svc.Status)
             {
               case ServiceControllerStatus.ContinuePending:
-                sqlServiceStatus = new SqlServiceStatus
+                return new SqlServiceStatus
                 {
                   Description = $"SQL-Server Dienst ContinuePending",
                   Status = (ValrezaServiceControllerStatus)svc.Status
                 };
-                return sqlServiceStatus;
 
               case ServiceControllerStatus.Paused:
-                sqlServiceStatus = new SqlServiceStatus
+                return new SqlServiceStatus
                 {
                   Description = $"Lokaler SQL-Server Dienst installiert, jedoch pausiert",
                   Status = (ValrezaServiceControllerStatus)svc.Status
                 };
-                return sqlServiceStatus;
               case ServiceControllerStatus.PausePending:
-                sqlServiceStatus = new SqlServiceStatus
+                return new SqlServiceStatus
                 {
                   Description = $"SQL-Server Dienst PausePending",
                   Status = (ValrezaServiceControllerStatus)svc.Status
                 };
-                return sqlServiceStatus;
               case ServiceControllerStatus.Running:
-                sqlServiceStatus = new SqlServiceStatus
+                return new SqlServiceStatus
                 {
                   Description = $"Lokaler SQL-Server Dienst ist installiert und läuft",
                   Status = (ValrezaServiceControllerStatus)svc.Status
                 };
-                return sqlServiceStatus;
               case ServiceControllerStatus.StartPending:
-                sqlServiceStatus = new SqlServiceStatus
+                return new SqlServiceStatus
                 {
                   Description = $"SQL-Server Dienst StartPending",
                   Status = (ValrezaServiceControllerStatus)svc.Status
                 };
-                return sqlServiceStatus;
               case ServiceControllerStatus.Stopped:
-                sqlServiceStatus = new SqlServiceStatus
+                return new SqlServiceStatus
                 {
                   Description = $"Lokaler SQL-Server Dienst installiert, jedoch gestoppt",
                   Status = (ValrezaServiceControllerStatus)svc.Status
                 };
-                return sqlServiceStatus;
               case ServiceControllerStatus.StopPending:
-                sqlServiceStatus = new SqlServiceStatus
+                return new SqlServiceStatus
                 {
                   Description = $"SQL-Server Dienst StopPending",
                   Status = (ValrezaServiceControllerStatus)svc.Status
                 };
-                return sqlServiceStatus;
               default:
                 continue;
 
