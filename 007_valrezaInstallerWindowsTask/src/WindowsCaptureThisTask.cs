@@ -14,7 +14,7 @@ namespace valreza.Installer.WindowsTask
     {
         private static readonly log4net.ILog Log = log4net.LogManager.GetLogger("WindowsCaptureThisTask");
 
-        public void CreateTaskRunDaily(string description, string datetime, short daysInterval, string destinationPath, string taskName, string userId = null, string password = null)
+        public void CreateTaskRunDaily(string description, string startTime, short daysInterval, string destinationPath, string taskName, string userId = null, string password = null)
         {
             if (String.IsNullOrWhiteSpace(taskName))
                 throw new ArgumentNullException("taskName");
@@ -36,24 +36,24 @@ namespace valreza.Installer.WindowsTask
                         return;
                     }
 
-                    var tasks = ts.NewTask();
-                    tasks.RegistrationInfo.Description = description;
-                    tasks.RegistrationInfo.Author = WindowsIdentity.GetCurrent().Name;
+                    var taskDefinition = ts.NewTask();
+                    taskDefinition.RegistrationInfo.Description = description;
+                    taskDefinition.RegistrationInfo.Author = WindowsIdentity.GetCurrent().Name;
                     // S4U runs the job without a stored password; the same logon type is passed
                     // again when registering.
-                    tasks.Principal.LogonType = TaskLogonType.S4U;
+                    taskDefinition.Principal.LogonType = TaskLogonType.S4U;
 
                     // The time text is appended directly to today's short date, so it must carry
                     // its own leading separator, e.g. " 03:00", or the conversion fails.
                     DailyTrigger trigger = new DailyTrigger(1)
                     {
-                        StartBoundary = Convert.ToDateTime(DateTime.Today.ToShortDateString() + datetime),
+                        StartBoundary = Convert.ToDateTime(DateTime.Today.ToShortDateString() + startTime),
                         DaysInterval = daysInterval
                     };
 
-                    tasks.Triggers.Add(trigger);
+                    taskDefinition.Triggers.Add(trigger);
 
-                    tasks.Actions.Add(new ExecAction(destinationPath, null, null));
+                    taskDefinition.Actions.Add(new ExecAction(destinationPath, null, null));
 
                     // If the folder is missing, it is created under the root and then looked up
                     // again.
@@ -65,8 +65,8 @@ namespace valreza.Installer.WindowsTask
                         folder = ts.GetFolder("VALREZA");
                     }
                     LoggingInstaller.LogInfo($"Create Task '{taskName}' in Folder '{folder.Name}'");
-                    tasks.Principal.RunLevel = TaskRunLevel.Highest;
-                    folder.RegisterTaskDefinition(taskName, tasks, TaskCreation.Create, userId, password, TaskLogonType.S4U);
+                    taskDefinition.Principal.RunLevel = TaskRunLevel.Highest;
+                    folder.RegisterTaskDefinition(taskName, taskDefinition, TaskCreation.Create, userId, password, TaskLogonType.S4U);
                 }
             }
             catch (Exception ex)
