@@ -71,12 +71,12 @@ namespace valreza.Installer.Tests
                     Assert.True(main.CaptureThisManifest.ExternesManifest);
                     Assert.True(Shows(main, "_ucInstallationTarget"));
                     var target = Ui.Field<UcInstallationTarget>(main, "_ucInstallationTarget");
-                    Assert.True(Ui.Field<Control>(target, "LblExternalDownlaodEnabled").Visible);
-                    Assert.NotNull(Ui.Field<PictureBox>(main, "PbProdctSelection").Image);
+                    Assert.True(Ui.Field<Control>(target, "LblExternalDownloadEnabled").Visible);
+                    Assert.NotNull(Ui.Field<PictureBox>(main, "PbProductSelection").Image);
                     Assert.NotNull(Ui.Field<PictureBox>(main, "PbDownload").Image);
 
                     // Back on this first page stays here
-                    Ui.Field<SimpleButton>(main, "BtnBackword").PerformClick();
+                    Ui.Field<SimpleButton>(main, "BtnBackward").PerformClick();
                     Assert.True(Shows(main, "_ucInstallationTarget"));
 
                     Ui.WaitFor(() => next.Enabled, 5);

@@ -51,7 +51,7 @@ namespace valreza.Installer.WinForm.Forms
         private Font _defaultBoldFont;
 
         private Panel PlBottom;
-        private SimpleButton BtnBackword;
+        private SimpleButton BtnBackward;
         private SimpleButton NextButton;
         private Panel PlMain;
         private Panel PlUserControls;
@@ -63,15 +63,15 @@ namespace valreza.Installer.WinForm.Forms
         private PictureEdit installerPictureEdit;
         private LabelControl LblStatusCaptureThisDienste;
         private PictureBox PbNuance;
-        private LabelControl LblStatusProdctSelection;
+        private LabelControl LblStatusProductSelection;
         private LabelControl LblStatusOmniPage;
         private LabelControl LblStatusDataBase;
         private PictureBox PbFinish;
         private PictureBox PbCaptureThisLizenz;
-        private LabelControl LblStatusFinsh;
+        private LabelControl LblStatusFinish;
         private LabelControl LblStatusDownload;
         private LabelControl LblStatusCaptureThisLizenz;
-        private PictureBox PbProdctSelection;
+        private PictureBox PbProductSelection;
         private PictureBox PbCaptureThisUpdater;
         private PictureBox PbDownload;
         private LabelControl LblStatusCaptureThisUpdater;
@@ -88,8 +88,8 @@ namespace valreza.Installer.WinForm.Forms
         private PictureBox PbWindowsTask;
         private LabelControl LblAdminInfo;
         private LabelControl LblValrezaEmail;
-        private LabelControl Lbl;
-        private LabelControl labelControl1;
+        private LabelControl LblEmailHint;
+        private LabelControl LblInstallerVersion;
         private IContainer components = null;
 
         /// <summary>
@@ -114,9 +114,9 @@ namespace valreza.Installer.WinForm.Forms
                 // image. If these ticks were set earlier they would be wiped.
                 if (CaptureThisManifest.ExternesManifest)
                 {
-                    PbProdctSelection.Image = Properties.Resources.success;
+                    PbProductSelection.Image = Properties.Resources.success;
                     PbDownload.Image = Properties.Resources.success;
-                    BtnBackword.Visible = true;
+                    BtnBackward.Visible = true;
                 }
 
                 // Places the first page. With an external manifest that is the installation target
@@ -153,7 +153,7 @@ namespace valreza.Installer.WinForm.Forms
             // Shown only when the process lacks administrator rights.
             LblAdminInfo.Visible = !IsUserAdministrator.Check();
             SetAllStatusLabelRegular();
-            LblStatusProdctSelection.Font = _defaultBoldFont;
+            LblStatusProductSelection.Font = _defaultBoldFont;
             _sqlCore = new SqlCore.SqlCore();
 
             try
@@ -285,7 +285,7 @@ namespace valreza.Installer.WinForm.Forms
 
                 LblStatusCaptureThisDienste.Location = new Point(30, 441);
                 PbCaptureThisDienste.Location = new Point(195, 437);
-                LblStatusFinsh.Location = new Point(20, 476);
+                LblStatusFinish.Location = new Point(20, 476);
                 PbFinish.Location = new Point(195, 472);
 
                 // This is a relative path, resolved against the working directory. A manifest file
@@ -332,7 +332,7 @@ namespace valreza.Installer.WinForm.Forms
                     Guard.SetCurrentTabStatus(_enumTabStatus.ToStep);
                     CaptureThisManifest.CurrentStep = _enumTabStatus.ToStep;
                     CaptureThisManifest.ExternesManifest = true;
-                    LblStatusProdctSelection.Font = _defaultRegularFont;
+                    LblStatusProductSelection.Font = _defaultRegularFont;
                     LblStatusInstallationTarget.Font = _defaultBoldFont;
                 }
                 else
@@ -347,14 +347,14 @@ namespace valreza.Installer.WinForm.Forms
             }
         }
 
-        private void BtnForword_Click(object sender, EventArgs e)
+        private void BtnForward_Click(object sender, EventArgs e)
         {
             Cursor.Current = Cursors.WaitCursor;
-            BtnForword_Click();
+            BtnForward_Click();
             Cursor.Current = Cursors.Default;
         }
 
-        private void BtnForword_Click()
+        private void BtnForward_Click()
         {
             try
             {
@@ -367,14 +367,14 @@ namespace valreza.Installer.WinForm.Forms
             }
         }
 
-        private void BtnBackword_Click(object sender, EventArgs e)
+        private void BtnBackward_Click(object sender, EventArgs e)
         {
             Cursor.Current = Cursors.WaitCursor;
-            BtnBackword_Click();
+            BtnBackward_Click();
             Cursor.Current = Cursors.Default;
         }
 
-        private void BtnBackword_Click()
+        private void BtnBackward_Click()
         {
             try
             {
@@ -395,7 +395,7 @@ namespace valreza.Installer.WinForm.Forms
         {
             try
             {
-                LblStatusProdctSelection.Font = _defaultRegularFont;
+                LblStatusProductSelection.Font = _defaultRegularFont;
                 LblStatusInstallationTarget.Font = _defaultRegularFont;
                 LblStatusSqlConnection.Font = _defaultRegularFont;
                 LblStatusDownload.Font = _defaultRegularFont;
@@ -407,9 +407,9 @@ namespace valreza.Installer.WinForm.Forms
                 LblStatusCaptureThisLizenz.Font = _defaultRegularFont;
                 LblStatusOmniPage.Font = _defaultRegularFont;
                 LblStatusCaptureThisDienste.Font = _defaultRegularFont;
-                LblStatusFinsh.Font = _defaultRegularFont;
+                LblStatusFinish.Font = _defaultRegularFont;
 
-                PbProdctSelection.Image = null;
+                PbProductSelection.Image = null;
                 PbInstallationTarget.Image = null;
                 PbSqlConnection.Image = null;
                 PbDownload.Image = null;
@@ -432,10 +432,10 @@ namespace valreza.Installer.WinForm.Forms
             }
         }
 
-        private void LblStatusProdctSelection_Click(object sender, EventArgs e)
+        private void LblStatusProductSelection_Click(object sender, EventArgs e)
         {
             Cursor.Current = Cursors.WaitCursor;
-            LblStatusProdctSelection_Click();
+            LblStatusProductSelection_Click();
             Cursor.Current = Cursors.Default;
         }
 
@@ -443,15 +443,15 @@ namespace valreza.Installer.WinForm.Forms
         /// Status-label clicks act only while a debugger is attached. They jump straight to a page
         /// with no Guard check and clear the ticks of all rows.
         /// </summary>
-        private void LblStatusProdctSelection_Click()
+        private void LblStatusProductSelection_Click()
         {
             try
             {
                 if (!Debugger.IsAttached) return;
-                LoggingInstaller.LogDebug("AdminClick: _ucPoductSelection", Log);
+                LoggingInstaller.LogDebug("AdminClick: _ucProductSelection", Log);
                 SetAllStatusLabelRegular();
                 _enumTabStatus.ToStep = EnumStep.SoftwareSelection;
-                LblStatusProdctSelection.Font = _defaultBoldFont;
+                LblStatusProductSelection.Font = _defaultBoldFont;
                 PlUserControlsMain.Controls.Add(_ucProductSelection);
             }
             catch (Exception e)
@@ -717,7 +717,7 @@ namespace valreza.Installer.WinForm.Forms
             }
         }
 
-        private void LblStatusFinsh_Click(object sender, EventArgs e)
+        private void LblStatusFinish_Click(object sender, EventArgs e)
         {
             Cursor.Current = Cursors.WaitCursor;
             AdminFinish_Click();
@@ -732,7 +732,7 @@ namespace valreza.Installer.WinForm.Forms
                 LoggingInstaller.LogDebug("AdminClick: _ucFinish", Log);
                 SetAllStatusLabelRegular();
                 _enumTabStatus.ToStep = EnumStep.Finish;
-                LblStatusFinsh.Font = _defaultBoldFont;
+                LblStatusFinish.Font = _defaultBoldFont;
                 PlUserControlsMain.Controls.Add(_ucFinish);
             }
             catch (Exception e)
@@ -786,11 +786,11 @@ namespace valreza.Installer.WinForm.Forms
                         // Replaces CaptureThisManifest with a new instance from the product page
                         // before the next page binds to it.
                         CreateManifest();
-                        BtnBackword.Visible = true;
-                        UpdateControlsFont(LblStatusProdctSelection, LblStatusInstallationTarget);
+                        BtnBackward.Visible = true;
+                        UpdateControlsFont(LblStatusProductSelection, LblStatusInstallationTarget);
                         SetNewMainControlChild(_ucInstallationTarget);
                         _ucInstallationTarget.BindControls();
-                        PbProdctSelection.Image = Properties.Resources.success;
+                        PbProductSelection.Image = Properties.Resources.success;
                         break;
                     case EnumStep.InstallationTarget:
                         LoggingInstaller.LogDebug("Windowsuser wird validiert.", Log);
@@ -926,8 +926,8 @@ namespace valreza.Installer.WinForm.Forms
                         break;
                     case EnumStep.CaptureThisDienste:
                         _enumTabStatus.ToStep = EnumStep.Finish;
-                        UpdateControlsFont(LblStatusCaptureThisDienste, LblStatusFinsh);
-                        UpdateControlsFont(LblInstallation, LblStatusFinsh);
+                        UpdateControlsFont(LblStatusCaptureThisDienste, LblStatusFinish);
+                        UpdateControlsFont(LblInstallation, LblStatusFinish);
                         SetNewMainControlChild(_ucFinish);
                         PbCaptureThisDienste.Invoke((System.Action)(() => PbCaptureThisDienste.Image = Properties.Resources.success));
                         // The same button is relabelled. The next press runs the Finish case.
@@ -952,7 +952,7 @@ namespace valreza.Installer.WinForm.Forms
                     default:
                         // The catch below handles this, so an unknown state is reported and the
                         // Guard and manifest updates are skipped.
-                        throw new ArgumentOutOfRangeException(_enumTabStatus.ToStep.ToString() ?? "");
+                        throw new ArgumentOutOfRangeException(_enumTabStatus.ToStep.ToString());
                 }
                 // Every pass that gets here, including the no-op states, pushes the new state to
                 // Guard and records it in the manifest.
@@ -970,9 +970,9 @@ namespace valreza.Installer.WinForm.Forms
         /// Control.Invoke also runs from the UI thread, so step-control events and UI handlers can
         /// both call this.
         /// </summary>
-        private void EnablePrevButton(bool btnBackwordEnabled)
+        private void EnablePrevButton(bool btnBackwardEnabled)
         {
-            BtnBackword.Invoke((System.Action)(() => BtnBackword.Enabled = btnBackwordEnabled));
+            BtnBackward.Invoke((System.Action)(() => BtnBackward.Enabled = btnBackwardEnabled));
         }
 
         private void EnableNextButton(bool nextButtonEnabled)
@@ -1013,7 +1013,7 @@ namespace valreza.Installer.WinForm.Forms
             {
                 if (lastStepControl.InvokeRequired)
                 {
-                    lastStepControl.Invoke((System.Action)(() => ((Control)lastStepControl).Font = _defaultRegularFont));
+                    lastStepControl.Invoke((System.Action)(() => lastStepControl.Font = _defaultRegularFont));
                 }
                 else { lastStepControl.Font = _defaultRegularFont; }
 
@@ -1022,7 +1022,7 @@ namespace valreza.Installer.WinForm.Forms
                     currentStepControl.Invoke((System.Action)(() =>
                     {
                         LoggingInstaller.LogDebug("UpdateControlsFont " + currentStepControl.Name + " (invoke)", Log);
-                        ((Control)currentStepControl).Font = _defaultBoldFont;
+                        currentStepControl.Font = _defaultBoldFont;
                     }));
                 }
                 else
@@ -1056,16 +1056,16 @@ namespace valreza.Installer.WinForm.Forms
                         // With an external manifest this is the first page.
                         if (CaptureThisManifest.ExternesManifest) break;
                         _enumTabStatus.ToStep = EnumStep.SoftwareSelection;
-                        LblStatusProdctSelection.Font = _defaultBoldFont;
+                        LblStatusProductSelection.Font = _defaultBoldFont;
                         LblStatusInstallationTarget.Font = _defaultRegularFont;
                         PlUserControlsMain.Controls.Clear();
                         PlUserControlsMain.Controls.Add(_ucProductSelection);
                         // The product lists are rebound to the combo boxes when the page is shown
                         // again.
                         _ucProductSelection.BindListsToCbs();
-                        PbProdctSelection.Image = null;
+                        PbProductSelection.Image = null;
                         // Hidden, as on a fresh start, because no earlier page exists.
-                        BtnBackword.Visible = false;
+                        BtnBackward.Visible = false;
                         break;
 
                     case EnumStep.SqlConnection:
@@ -1114,7 +1114,7 @@ namespace valreza.Installer.WinForm.Forms
                         _ucDownload.DownloadFinished = false;
                         _enumTabStatus.ToStep = EnumStep.SqlConnection;
                         LblStatusSqlConnection.Font = _defaultBoldFont;
-                        LblStatusFinsh.Font = _defaultRegularFont;
+                        LblStatusFinish.Font = _defaultRegularFont;
                         PlUserControlsMain.Controls.Clear();
                         PlUserControlsMain.Controls.Add(_ucSqlConnection);
                         NextButton.Text = "Weiter";
@@ -1315,15 +1315,15 @@ namespace valreza.Installer.WinForm.Forms
 
         private void LblValrezaEmail_MouseEnter(object sender, EventArgs e)
         {
-            Lbl.Visible = true;
-            Lbl.Font = new Font(Lbl.Font, FontStyle.Bold);
+            LblEmailHint.Visible = true;
+            LblEmailHint.Font = new Font(LblEmailHint.Font, FontStyle.Bold);
             LblValrezaEmail.Font = new Font(LblValrezaEmail.Font, FontStyle.Bold);
         }
 
         private void LblValrezaEmail_MouseLeave(object sender, EventArgs e)
         {
-            Lbl.Visible = false;
-            Lbl.Font = new Font(Lbl.Font, FontStyle.Regular);
+            LblEmailHint.Visible = false;
+            LblEmailHint.Font = new Font(LblEmailHint.Font, FontStyle.Regular);
             LblValrezaEmail.Font = new Font(LblValrezaEmail.Font, FontStyle.Regular);
         }
 
@@ -1338,10 +1338,10 @@ namespace valreza.Installer.WinForm.Forms
         /// </summary>
         private void ShowLogFolder()
         {
-            string workingDirectory = Path.Combine(Directory.GetCurrentDirectory(), "log");
-            if (Directory.Exists(workingDirectory))
+            string logFolder = Path.Combine(Directory.GetCurrentDirectory(), "log");
+            if (Directory.Exists(logFolder))
             {
-                Process.Start("Explorer", workingDirectory);
+                Process.Start("Explorer", logFolder);
             }
         }
 
@@ -1372,10 +1372,10 @@ namespace valreza.Installer.WinForm.Forms
         {
             var resources = new ComponentResourceManager(typeof(Main));
             PlBottom = new Panel();
-            Lbl = new LabelControl();
+            LblEmailHint = new LabelControl();
             LblValrezaEmail = new LabelControl();
             companyPictureEdit = new PictureEdit();
-            BtnBackword = new SimpleButton();
+            BtnBackward = new SimpleButton();
             NextButton = new SimpleButton();
             PlMain = new Panel();
             PlUserControls = new Panel();
@@ -1384,19 +1384,19 @@ namespace valreza.Installer.WinForm.Forms
             PlStatus = new Panel();
             PbCaptureThisDienste = new PictureBox();
             PlStatusHeader = new Panel();
-            labelControl1 = new LabelControl();
+            LblInstallerVersion = new LabelControl();
             installerPictureEdit = new PictureEdit();
             LblStatusCaptureThisDienste = new LabelControl();
             PbNuance = new PictureBox();
-            LblStatusProdctSelection = new LabelControl();
+            LblStatusProductSelection = new LabelControl();
             LblStatusOmniPage = new LabelControl();
             LblStatusDataBase = new LabelControl();
             PbFinish = new PictureBox();
             PbCaptureThisLizenz = new PictureBox();
-            LblStatusFinsh = new LabelControl();
+            LblStatusFinish = new LabelControl();
             LblStatusDownload = new LabelControl();
             LblStatusCaptureThisLizenz = new LabelControl();
-            PbProdctSelection = new PictureBox();
+            PbProductSelection = new PictureBox();
             PbCaptureThisUpdater = new PictureBox();
             PbDownload = new PictureBox();
             LblStatusCaptureThisUpdater = new LabelControl();
@@ -1423,7 +1423,7 @@ namespace valreza.Installer.WinForm.Forms
             ((ISupportInitialize)PbNuance).BeginInit();
             ((ISupportInitialize)PbFinish).BeginInit();
             ((ISupportInitialize)PbCaptureThisLizenz).BeginInit();
-            ((ISupportInitialize)PbProdctSelection).BeginInit();
+            ((ISupportInitialize)PbProductSelection).BeginInit();
             ((ISupportInitialize)PbCaptureThisUpdater).BeginInit();
             ((ISupportInitialize)PbDownload).BeginInit();
             ((ISupportInitialize)PbDataBase).BeginInit();
@@ -1437,10 +1437,10 @@ namespace valreza.Installer.WinForm.Forms
             // PlBottom
             // 
             PlBottom.BackColor = Color.White;
-            PlBottom.Controls.Add(Lbl);
+            PlBottom.Controls.Add(LblEmailHint);
             PlBottom.Controls.Add(LblValrezaEmail);
             PlBottom.Controls.Add(companyPictureEdit);
-            PlBottom.Controls.Add(BtnBackword);
+            PlBottom.Controls.Add(BtnBackward);
             PlBottom.Controls.Add(NextButton);
             PlBottom.Dock = DockStyle.Bottom;
             PlBottom.Location = new Point(0, 615);
@@ -1448,16 +1448,16 @@ namespace valreza.Installer.WinForm.Forms
             PlBottom.Size = new Size(884, 46);
             PlBottom.TabIndex = 0;
             // 
-            // Lbl
+            // LblEmailHint
             // 
-            Lbl.Appearance.Font = new Font("Tahoma", 9.75F, FontStyle.Regular, GraphicsUnit.Point, 0);
-            Lbl.Appearance.Options.UseFont = true;
-            Lbl.Location = new Point(150, 14);
-            Lbl.Name = "Lbl";
-            Lbl.Size = new Size(151, 16);
-            Lbl.TabIndex = 4;
-            Lbl.Text = "E-Mail Programm aufrufen";
-            Lbl.Visible = false;
+            LblEmailHint.Appearance.Font = new Font("Tahoma", 9.75F, FontStyle.Regular, GraphicsUnit.Point, 0);
+            LblEmailHint.Appearance.Options.UseFont = true;
+            LblEmailHint.Location = new Point(150, 14);
+            LblEmailHint.Name = "LblEmailHint";
+            LblEmailHint.Size = new Size(151, 16);
+            LblEmailHint.TabIndex = 4;
+            LblEmailHint.Text = "E-Mail Programm aufrufen";
+            LblEmailHint.Visible = false;
             // 
             // LblValrezaEmail
             // 
@@ -1486,17 +1486,17 @@ namespace valreza.Installer.WinForm.Forms
             companyPictureEdit.TabIndex = 2;
             companyPictureEdit.MouseDoubleClick += companyPictureEdit_MouseDoubleClick;
             // 
-            // BtnBackword
+            // BtnBackward
             // 
-            BtnBackword.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
-            BtnBackword.Location = new Point(718, 11);
-            BtnBackword.Name = "BtnBackword";
-            BtnBackword.ShowFocusRectangle = DevExpress.Utils.DefaultBoolean.False;
-            BtnBackword.Size = new Size(75, 23);
-            BtnBackword.TabIndex = 1;
-            BtnBackword.Text = "Zurück";
-            BtnBackword.Visible = false;
-            BtnBackword.Click += BtnBackword_Click;
+            BtnBackward.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
+            BtnBackward.Location = new Point(718, 11);
+            BtnBackward.Name = "BtnBackward";
+            BtnBackward.ShowFocusRectangle = DevExpress.Utils.DefaultBoolean.False;
+            BtnBackward.Size = new Size(75, 23);
+            BtnBackward.TabIndex = 1;
+            BtnBackward.Text = "Zurück";
+            BtnBackward.Visible = false;
+            BtnBackward.Click += BtnBackward_Click;
             // 
             // NextButton
             // 
@@ -1507,7 +1507,7 @@ namespace valreza.Installer.WinForm.Forms
             NextButton.Size = new Size(75, 23);
             NextButton.TabIndex = 0;
             NextButton.Text = "Weiter";
-            NextButton.Click += BtnForword_Click;
+            NextButton.Click += BtnForward_Click;
             // 
             // PlMain
             // 
@@ -1558,15 +1558,15 @@ namespace valreza.Installer.WinForm.Forms
             PlStatus.Controls.Add(PlStatusHeader);
             PlStatus.Controls.Add(LblStatusCaptureThisDienste);
             PlStatus.Controls.Add(PbNuance);
-            PlStatus.Controls.Add(LblStatusProdctSelection);
+            PlStatus.Controls.Add(LblStatusProductSelection);
             PlStatus.Controls.Add(LblStatusOmniPage);
             PlStatus.Controls.Add(LblStatusDataBase);
             PlStatus.Controls.Add(PbFinish);
             PlStatus.Controls.Add(PbCaptureThisLizenz);
-            PlStatus.Controls.Add(LblStatusFinsh);
+            PlStatus.Controls.Add(LblStatusFinish);
             PlStatus.Controls.Add(LblStatusDownload);
             PlStatus.Controls.Add(LblStatusCaptureThisLizenz);
-            PlStatus.Controls.Add(PbProdctSelection);
+            PlStatus.Controls.Add(PbProductSelection);
             PlStatus.Controls.Add(PbCaptureThisUpdater);
             PlStatus.Controls.Add(PbDownload);
             PlStatus.Controls.Add(LblStatusCaptureThisUpdater);
@@ -1599,7 +1599,7 @@ namespace valreza.Installer.WinForm.Forms
             // PlStatusHeader
             // 
             PlStatusHeader.BackColor = Color.White;
-            PlStatusHeader.Controls.Add(labelControl1);
+            PlStatusHeader.Controls.Add(LblInstallerVersion);
             PlStatusHeader.Controls.Add(installerPictureEdit);
             PlStatusHeader.Dock = DockStyle.Top;
             PlStatusHeader.Location = new Point(0, 0);
@@ -1607,17 +1607,17 @@ namespace valreza.Installer.WinForm.Forms
             PlStatusHeader.Size = new Size(235, 79);
             PlStatusHeader.TabIndex = 0;
             // 
-            // labelControl1
+            // LblInstallerVersion
             // 
-            labelControl1.Appearance.Font = new Font("Consolas", 14.25F, FontStyle.Regular, GraphicsUnit.Point, 0);
-            labelControl1.Appearance.ForeColor = Color.Silver;
-            labelControl1.Appearance.Options.UseFont = true;
-            labelControl1.Appearance.Options.UseForeColor = true;
-            labelControl1.Location = new Point(59, 57);
-            labelControl1.Name = "labelControl1";
-            labelControl1.Size = new Size(140, 22);
-            labelControl1.TabIndex = 33;
-            labelControl1.Text = "Installer V1.1";
+            LblInstallerVersion.Appearance.Font = new Font("Consolas", 14.25F, FontStyle.Regular, GraphicsUnit.Point, 0);
+            LblInstallerVersion.Appearance.ForeColor = Color.Silver;
+            LblInstallerVersion.Appearance.Options.UseFont = true;
+            LblInstallerVersion.Appearance.Options.UseForeColor = true;
+            LblInstallerVersion.Location = new Point(59, 57);
+            LblInstallerVersion.Name = "LblInstallerVersion";
+            LblInstallerVersion.Size = new Size(140, 22);
+            LblInstallerVersion.TabIndex = 33;
+            LblInstallerVersion.Text = "Installer V1.1";
             // 
             // installerPictureEdit
             // 
@@ -1651,16 +1651,16 @@ namespace valreza.Installer.WinForm.Forms
             PbNuance.TabIndex = 30;
             PbNuance.TabStop = false;
             // 
-            // LblStatusProdctSelection
+            // LblStatusProductSelection
             // 
-            LblStatusProdctSelection.Appearance.Font = new Font("Segoe UI Semibold", 12F, FontStyle.Bold, GraphicsUnit.Point, 0);
-            LblStatusProdctSelection.Appearance.Options.UseFont = true;
-            LblStatusProdctSelection.Location = new Point(20, 91);
-            LblStatusProdctSelection.Name = "LblStatusProdctSelection";
-            LblStatusProdctSelection.Size = new Size(115, 21);
-            LblStatusProdctSelection.TabIndex = 0;
-            LblStatusProdctSelection.Text = "Produktauswahl";
-            LblStatusProdctSelection.Click += LblStatusProdctSelection_Click;
+            LblStatusProductSelection.Appearance.Font = new Font("Segoe UI Semibold", 12F, FontStyle.Bold, GraphicsUnit.Point, 0);
+            LblStatusProductSelection.Appearance.Options.UseFont = true;
+            LblStatusProductSelection.Location = new Point(20, 91);
+            LblStatusProductSelection.Name = "LblStatusProductSelection";
+            LblStatusProductSelection.Size = new Size(115, 21);
+            LblStatusProductSelection.TabIndex = 0;
+            LblStatusProductSelection.Text = "Produktauswahl";
+            LblStatusProductSelection.Click += LblStatusProductSelection_Click;
             // 
             // LblStatusOmniPage
             // 
@@ -1698,14 +1698,14 @@ namespace valreza.Installer.WinForm.Forms
             PbCaptureThisLizenz.TabIndex = 28;
             PbCaptureThisLizenz.TabStop = false;
             // 
-            // LblStatusFinsh
+            // LblStatusFinish
             // 
-            LblStatusFinsh.Location = new Point(20, 511);
-            LblStatusFinsh.Name = "LblStatusFinsh";
-            LblStatusFinsh.Size = new Size(47, 13);
-            LblStatusFinsh.TabIndex = 19;
-            LblStatusFinsh.Text = "Abschluss";
-            LblStatusFinsh.Click += LblStatusFinsh_Click;
+            LblStatusFinish.Location = new Point(20, 511);
+            LblStatusFinish.Name = "LblStatusFinish";
+            LblStatusFinish.Size = new Size(47, 13);
+            LblStatusFinish.TabIndex = 19;
+            LblStatusFinish.Text = "Abschluss";
+            LblStatusFinish.Click += LblStatusFinish_Click;
             // 
             // LblStatusDownload
             // 
@@ -1725,14 +1725,14 @@ namespace valreza.Installer.WinForm.Forms
             LblStatusCaptureThisLizenz.Text = "VALREZA Lizenz";
             LblStatusCaptureThisLizenz.Click += LblStatusCaptureThisLizenz_Click;
             // 
-            // PbProdctSelection
+            // PbProductSelection
             // 
-            PbProdctSelection.Location = new Point(195, 91);
-            PbProdctSelection.Name = "PbProdctSelection";
-            PbProdctSelection.Size = new Size(20, 20);
-            PbProdctSelection.SizeMode = PictureBoxSizeMode.Zoom;
-            PbProdctSelection.TabIndex = 7;
-            PbProdctSelection.TabStop = false;
+            PbProductSelection.Location = new Point(195, 91);
+            PbProductSelection.Name = "PbProductSelection";
+            PbProductSelection.Size = new Size(20, 20);
+            PbProductSelection.SizeMode = PictureBoxSizeMode.Zoom;
+            PbProductSelection.TabIndex = 7;
+            PbProductSelection.TabStop = false;
             // 
             // PbCaptureThisUpdater
             // 
@@ -1892,7 +1892,7 @@ namespace valreza.Installer.WinForm.Forms
             ((ISupportInitialize)PbNuance).EndInit();
             ((ISupportInitialize)PbFinish).EndInit();
             ((ISupportInitialize)PbCaptureThisLizenz).EndInit();
-            ((ISupportInitialize)PbProdctSelection).EndInit();
+            ((ISupportInitialize)PbProductSelection).EndInit();
             ((ISupportInitialize)PbCaptureThisUpdater).EndInit();
             ((ISupportInitialize)PbDownload).EndInit();
             ((ISupportInitialize)PbDataBase).EndInit();

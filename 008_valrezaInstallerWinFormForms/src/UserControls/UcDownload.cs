@@ -210,9 +210,7 @@ namespace valreza.Installer.WinForm.Forms.UserControls
             try
             {
                 var startFolder = Path.Combine(Application.StartupPath, CaptureThisManifest.DownloadPath);
-                var check =
-                    _currentGuardUc.ValidationDownloadFinished.CheckDownloadFinished(startFolder, fileName, serverSize);
-                return check;
+                return _currentGuardUc.ValidationDownloadFinished.CheckDownloadFinished(startFolder, fileName, serverSize);
             }
             catch (Exception ex)
             {
@@ -254,13 +252,12 @@ namespace valreza.Installer.WinForm.Forms.UserControls
             try
             {
                 var directoryPath = Path.Combine(Application.StartupPath, CaptureThisManifest.DownloadPath);
-                var exist = Directory.Exists(directoryPath);
-                if (exist)
+                if (Directory.Exists(directoryPath))
                 {
-                    var directoryInfo = Directory.GetFiles(directoryPath);
-                    if (directoryInfo.Any())
+                    var files = Directory.GetFiles(directoryPath);
+                    if (files.Any())
                     {
-                        foreach (var file in directoryInfo)
+                        foreach (var file in files)
                         {
                             File.Delete(file);
                         }
@@ -394,8 +391,6 @@ namespace valreza.Installer.WinForm.Forms.UserControls
         {
             try
             {
-                var startFolder = Path.Combine(Application.StartupPath, CaptureThisManifest.DownloadPath);
-
                 _portableSevenZipDone = true;
             }
             catch (Exception ex)
@@ -622,9 +617,7 @@ namespace valreza.Installer.WinForm.Forms.UserControls
 
         protected virtual void OnDownloadFinished(TabChangeEvent e)
         {
-            var tabIndexChanged = DownloadFinishedEvent;
-
-            tabIndexChanged?.Invoke(this, e);
+            DownloadFinishedEvent?.Invoke(this, e);
         }
 
         private void RaiseEvent()

@@ -53,24 +53,24 @@ namespace valreza.Installer.WinForm.Forms.UserControls
         {
             try
             {
-                var MandantLizenz = false;
+                var mandantLizenz = false;
                 // Without a licence entry, or when its Download flag is false, the OmniPage row
                 // stays hidden.
                 if (CaptureThisManifest.InstallerFiles.NuancePackages.Lizenz != null)
-                    MandantLizenz = CaptureThisManifest.InstallerFiles.NuancePackages.Lizenz.Download;
+                    mandantLizenz = CaptureThisManifest.InstallerFiles.NuancePackages.Lizenz.Download;
 
 
                 // BindControls may be called from a non-UI thread, so visibility is set through
                 // Invoke in that case.
                 if (InvokeRequired)
                     Invoke((Action) (() => {
-                        LblExtractOmniPage.Visible = MandantLizenz;
-                        PbExtractOmniPageSDK.Visible = MandantLizenz;
+                        LblExtractOmniPage.Visible = mandantLizenz;
+                        PbExtractOmniPageSDK.Visible = mandantLizenz;
                     }));
                 else
                 {
-                    LblExtractOmniPage.Visible = MandantLizenz;
-                    PbExtractOmniPageSDK.Visible = MandantLizenz;
+                    LblExtractOmniPage.Visible = mandantLizenz;
+                    PbExtractOmniPageSDK.Visible = mandantLizenz;
                 }
             }
             catch (Exception exception)
@@ -91,7 +91,6 @@ namespace valreza.Installer.WinForm.Forms.UserControls
         {
             Cursor.Current = Cursors.WaitCursor;
             ResetExtractPb();
-            CaptureThisManifest.CaptureThisInstallPath = CaptureThisManifest.CaptureThisInstallPath;
             CreateFolder();
             // CheckManifestExtract is async void and returns at its first await. The steps go on
             // running after this call, and the wizard learns they are complete only through
@@ -335,8 +334,7 @@ namespace valreza.Installer.WinForm.Forms.UserControls
                     CaptureThisManifest.SqlData.CtLoginName, CaptureThisManifest.SqlData.CtLoginPassword,
                     System.Environment.MachineName, CaptureThisManifest.Config.ExpectedReplaceCount);
 
-                var result = replacer.Run();
-                if (!result)
+                if (!replacer.Run())
                 {
                     LblConfigReplaceError.Invoke(new Action(() => LblConfigReplaceError.Visible = true));
                     LblConfigReplaceError.Invoke(new Action(() => LblConfigReplaceError.Text = replacer.ErrorInfo));
@@ -362,16 +360,14 @@ namespace valreza.Installer.WinForm.Forms.UserControls
         protected virtual void OnExtractFinished(TabChangeEvent e)
         {
             // Subscribers get this control as sender and a TabChangeEvent for the Extract step.
-            if (ExtractFinishedEvent != null)
-                ExtractFinishedEvent(this, e);
+            ExtractFinishedEvent?.Invoke(this, e);
         }
 
         private void RaiseEvent()
         {
             // Checked is always true here, also when a step failed. Per-step results appear only
             // in the status icons.
-            var e = new TabChangeEvent {Checked = true, Step = EnumStep.Extract};
-            OnExtractFinished(e);
+            OnExtractFinished(new TabChangeEvent {Checked = true, Step = EnumStep.Extract});
         }
 
         #endregion

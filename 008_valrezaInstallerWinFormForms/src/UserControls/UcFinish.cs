@@ -31,7 +31,7 @@ namespace valreza.Installer.WinForm.Forms.UserControls
             return CbStartCaptureThis.Checked;
         }
 
-        #region C: Private Metoden ===============================================================
+        #region Private Methoden
 
         private void BtnOpenWindowsTask_Click(object sender, EventArgs e)
         {
@@ -47,6 +47,6 @@ namespace valreza.Installer.WinForm.Forms.UserControls
             }
         }
 
-        #endregion =============================================================== C: Private Metoden
+        #endregion
     }
 }

@@ -21,7 +21,7 @@ namespace valreza.Installer.WinForm.Forms.UserControls
             this.assistantNamePictureEdit = new DevExpress.XtraEditors.PictureEdit();
             this.toolTipController1 = new DevExpress.Utils.ToolTipController(this.components);
             this.PbServicesDomainUser = new DevExpress.XtraEditors.PictureEdit();
-            this.LblExternalDownlaodEnabled = new DevExpress.XtraEditors.LabelControl();
+            this.LblExternalDownloadEnabled = new DevExpress.XtraEditors.LabelControl();
             this.pictureEdit2 = new DevExpress.XtraEditors.PictureEdit();
             this.PbExternerDownload = new DevExpress.XtraEditors.PictureEdit();
             this.PicAccountCheckLoading = new DevExpress.XtraEditors.PictureEdit();
@@ -67,7 +67,7 @@ namespace valreza.Installer.WinForm.Forms.UserControls
             this.PlMain.BackColor = System.Drawing.Color.White;
             this.PlMain.Controls.Add(this.assistantNamePictureEdit);
             this.PlMain.Controls.Add(this.PbServicesDomainUser);
-            this.PlMain.Controls.Add(this.LblExternalDownlaodEnabled);
+            this.PlMain.Controls.Add(this.LblExternalDownloadEnabled);
             this.PlMain.Controls.Add(this.pictureEdit2);
             this.PlMain.Controls.Add(this.PbExternerDownload);
             this.PlMain.Controls.Add(this.PicAccountCheckLoading);
@@ -131,16 +131,16 @@ namespace valreza.Installer.WinForm.Forms.UserControls
             this.PbServicesDomainUser.TabIndex = 46;
             this.PbServicesDomainUser.ToolTipController = this.toolTipController1;
             // 
-            // LblExternalDownlaodEnabled
+            // LblExternalDownloadEnabled
             // 
-            this.LblExternalDownlaodEnabled.Appearance.Font = new System.Drawing.Font("Segoe UI Semibold", 12F, System.Drawing.FontStyle.Bold);
-            this.LblExternalDownlaodEnabled.Appearance.Options.UseFont = true;
-            this.LblExternalDownlaodEnabled.Location = new System.Drawing.Point(8, 148);
-            this.LblExternalDownlaodEnabled.Name = "LblExternalDownlaodEnabled";
-            this.LblExternalDownlaodEnabled.Size = new System.Drawing.Size(250, 21);
-            this.LblExternalDownlaodEnabled.TabIndex = 45;
-            this.LblExternalDownlaodEnabled.Text = "Installation mit externem Manifest";
-            this.LblExternalDownlaodEnabled.Visible = false;
+            this.LblExternalDownloadEnabled.Appearance.Font = new System.Drawing.Font("Segoe UI Semibold", 12F, System.Drawing.FontStyle.Bold);
+            this.LblExternalDownloadEnabled.Appearance.Options.UseFont = true;
+            this.LblExternalDownloadEnabled.Location = new System.Drawing.Point(8, 148);
+            this.LblExternalDownloadEnabled.Name = "LblExternalDownloadEnabled";
+            this.LblExternalDownloadEnabled.Size = new System.Drawing.Size(250, 21);
+            this.LblExternalDownloadEnabled.TabIndex = 45;
+            this.LblExternalDownloadEnabled.Text = "Installation mit externem Manifest";
+            this.LblExternalDownloadEnabled.Visible = false;
             // 
             // pictureEdit2
             // 
@@ -452,7 +452,7 @@ namespace valreza.Installer.WinForm.Forms.UserControls
         private DevExpress.XtraEditors.PictureEdit PicAccountCheckLoading;
         private DevExpress.XtraEditors.PictureEdit PbExternerDownload;
         private DevExpress.XtraEditors.PictureEdit pictureEdit2;
-        private DevExpress.XtraEditors.LabelControl LblExternalDownlaodEnabled;
+        private DevExpress.XtraEditors.LabelControl LblExternalDownloadEnabled;
         private DevExpress.Utils.ToolTipController toolTipController1;
         private DevExpress.XtraEditors.PictureEdit PbServicesDomainUser;
         private DevExpress.XtraEditors.PictureEdit assistantNamePictureEdit;

@@ -33,7 +33,7 @@ namespace valreza.Installer.WinForm.Forms.UserControls
 
         public delegate void StartEventHandler(object sender, TabChangeEvent e);
 
-        public UcInstallationTarget(Helper.Manifest.Manifest inputCaptureThisManifest, GuardUcInstallationTarget inputGuardUcInstallationTarget, GuardWindowsUser guardGuardWindowsUser)
+        public UcInstallationTarget(Helper.Manifest.Manifest inputCaptureThisManifest, GuardUcInstallationTarget inputGuardUcInstallationTarget, GuardWindowsUser inputGuardWindowsUser)
         {
             try
             {
@@ -42,7 +42,7 @@ namespace valreza.Installer.WinForm.Forms.UserControls
                 SetDefaultBorderColor();
                 CaptureThisManifest = inputCaptureThisManifest;
                 GuardUcInstallationTarget = inputGuardUcInstallationTarget;
-                GuardWindowsUser = guardGuardWindowsUser;
+                GuardWindowsUser = inputGuardWindowsUser;
 
                 InitializeComponent();
 
@@ -57,7 +57,7 @@ namespace valreza.Installer.WinForm.Forms.UserControls
 
                 if (inputCaptureThisManifest.ExternerDownload)
                 {
-                    LblExternalDownlaodEnabled.Visible = true;
+                    LblExternalDownloadEnabled.Visible = true;
                 }
 
                 // The default account is the current user in Domain\Account form, matching the
@@ -157,7 +157,7 @@ namespace valreza.Installer.WinForm.Forms.UserControls
         {
             try
             {
-                LoggingInstaller.LogDebug("Setzt die Informationen aus dem UserConrtol ins Manifest", Log);
+                LoggingInstaller.LogDebug("Setzt die Informationen aus dem UserControl ins Manifest", Log);
                 var kundenName = TxtKundenName.Text;
                 var installPath = TxtCaptureThisInstallPath.Text;
                 
@@ -214,10 +214,7 @@ namespace valreza.Installer.WinForm.Forms.UserControls
         
         protected virtual void OnWinUserCheckFinished(TabChangeEvent e)
         {
-            // The handler is copied to a local first, so a subscriber removed between the null
-            // check and the call cannot cause a NullReferenceException.
-            UcSqlConnection.StartEventHandler handler = CheckWinUserEvent;
-            handler?.Invoke(this, e);
+            CheckWinUserEvent?.Invoke(this, e);
         }
 
         /// <summary>
@@ -225,13 +222,11 @@ namespace valreza.Installer.WinForm.Forms.UserControls
         /// </summary>
         private void RaiseEvent()
         {
-            var tabChangeEvent = new TabChangeEvent
+            OnWinUserCheckFinished(new TabChangeEvent
             {
                 Checked = true,
                 Step = Interfaces.Enums.EnumStep.UcSqlConnection
-            };
-
-            OnWinUserCheckFinished(tabChangeEvent);
+            });
         }
 
         private void CbServicesDomainUser_CheckedChanged(object sender, EventArgs e)
@@ -353,12 +348,12 @@ namespace valreza.Installer.WinForm.Forms.UserControls
         /// Runs when the account check reports back. It unlocks the inputs, shows the result and
         /// moves to the next step only if the check passed. Exceptions here are only logged.
         /// </summary>
-        private void GuardSqlCheckSqlConnection_OnCheckValidation(object sender, EventArgs e)
+        private void GuardWindowsUserCheckExists_OnCheckValidation(object sender, EventArgs e)
         {
             try
             {
                 var validationEvent = (ProgressGuard.Events.GuardValidationEvent)e;
-                AccountGuiControll(true);
+                AccountGuiControl(true);
                 ResetWindowsUserCheckGuiStatus();
                 if (GuardWindowsUser.GuardWindowsUserCheckExists.IsAccountExist)
                 {
@@ -393,11 +388,11 @@ namespace valreza.Installer.WinForm.Forms.UserControls
             {
                 // Without a network-drive account there is nothing to verify, so the wizard moves
                 // on at once. Otherwise the inputs stay locked and the spinner shows until
-                // GuardSqlCheckSqlConnection_OnCheckValidation runs.
+                // GuardWindowsUserCheckExists_OnCheckValidation runs.
                 if (CbServicesDomainUser.Checked)
                 {
                     ResetWindowsUserCheckGuiStatus();
-                    AccountGuiControll(false);
+                    AccountGuiControl(false);
                     var windowsUser = new WindowsUser
                     {
                         Name = TxtServiceAccountName.Text,
@@ -411,8 +406,8 @@ namespace valreza.Installer.WinForm.Forms.UserControls
                 }
                 // Removing before adding keeps exactly one subscription, however often the wizard
                 // calls this method.
-                GuardWindowsUser.GuardWindowsUserCheckExists.OnCheckValidation -= GuardSqlCheckSqlConnection_OnCheckValidation;
-                GuardWindowsUser.GuardWindowsUserCheckExists.OnCheckValidation += GuardSqlCheckSqlConnection_OnCheckValidation;
+                GuardWindowsUser.GuardWindowsUserCheckExists.OnCheckValidation -= GuardWindowsUserCheckExists_OnCheckValidation;
+                GuardWindowsUser.GuardWindowsUserCheckExists.OnCheckValidation += GuardWindowsUserCheckExists_OnCheckValidation;
             }
             catch (Exception ex)
             {
@@ -440,7 +435,7 @@ namespace valreza.Installer.WinForm.Forms.UserControls
         /// Passing false locks both account inputs and shows the spinner. Passing true reverses
         /// both.
         /// </summary>
-        private void AccountGuiControll(bool enable)
+        private void AccountGuiControl(bool enable)
         {
             try
             {

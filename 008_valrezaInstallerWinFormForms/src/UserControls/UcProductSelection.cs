@@ -113,8 +113,7 @@ namespace valreza.Installer.WinForm.Forms.UserControls
                     LblProdukt.Visible = true;
                     CboProdukt.Visible = true;
 
-                    var products = GetProducts();
-                    CboProdukt.Properties.DataSource = products;
+                    CboProdukt.Properties.DataSource = GetProducts();
                     CboProdukt.Properties.DisplayMember = "ProductName";
                     
                     LblDatenbank.Visible = true;
@@ -275,8 +274,7 @@ namespace valreza.Installer.WinForm.Forms.UserControls
         {
             try
             {
-                var @object = cbo.Properties.DataSource;
-                return @object != null;
+                return cbo.Properties.DataSource != null;
             }
             catch (Exception exception)
             {

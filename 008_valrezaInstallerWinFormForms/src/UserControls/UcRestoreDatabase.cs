@@ -38,8 +38,7 @@ namespace valreza.Installer.WinForm.Forms.UserControls
             {
                 // Path.Combine returns DestinationDatabasePath alone when it is rooted, so an
                 // absolute path in the config ignores the install path.
-                string dbInstallPath = Path.Combine(CaptureThisManifest.CaptureThisInstallPath, CaptureThisManifest.Config.DatenBank.DestinationDatabasePath);
-                return dbInstallPath;
+                return Path.Combine(CaptureThisManifest.CaptureThisInstallPath, CaptureThisManifest.Config.DatenBank.DestinationDatabasePath);
             }
         }
         
@@ -53,9 +52,7 @@ namespace valreza.Installer.WinForm.Forms.UserControls
                 // name check.
                 string dbRestorePath = Path.Combine(CaptureThisManifest.CaptureThisInstallPath, "DB&ST", fileName + ".bak");
                 // Prüfe und korrigiere den Dateinamen falls nötig
-                dbRestorePath = valreza.Installer.SqlCore.SqlDatabaseTasks.CheckAndFixBackupFileName(dbRestorePath);
-                
-                return dbRestorePath;
+                return valreza.Installer.SqlCore.SqlDatabaseTasks.CheckAndFixBackupFileName(dbRestorePath);
             }
         }
 
@@ -625,19 +622,16 @@ namespace valreza.Installer.WinForm.Forms.UserControls
             }
         }
 
-        protected virtual void OnSqlCheckFinished(TabChangeEvent e)
+        protected virtual void OnRestoreDatabaseEvent(TabChangeEvent e)
         {
-            // Copying the delegate to a local keeps an unsubscribe between the null check and the
-            // call from causing a null reference.
-            StartEventHandler handler = RestoreDatabaseEvent;
-            handler?.Invoke(this, e);
+            RestoreDatabaseEvent?.Invoke(this, e);
         }
 
         private void RaiseEvent()
         {
             try
             {
-                OnSqlCheckFinished(
+                OnRestoreDatabaseEvent(
                     new TabChangeEvent {Checked = true, Step = EnumStep.CheckSqlData});
             }
             catch (Exception e)
@@ -651,7 +645,7 @@ namespace valreza.Installer.WinForm.Forms.UserControls
         {
             try
             {
-                OnSqlCheckFinished(new TabChangeEvent
+                OnRestoreDatabaseEvent(new TabChangeEvent
                 {
                     Checked = true, Step = EnumStep.CheckSqlData, RaiseFromStep = step
                 });

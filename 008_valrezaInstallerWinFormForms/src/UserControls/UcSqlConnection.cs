@@ -88,10 +88,7 @@ namespace valreza.Installer.WinForm.Forms.UserControls
         /// <param name="e"></param>
         protected virtual void OnSqlCheckFinished(TabChangeEvent e)
         {
-            // A local copy keeps a handler removed between the null check and the call from
-            // causing a null dereference.
-            StartEventHandler handler = CheckSqlEvent;
-            handler?.Invoke(this, e);
+            CheckSqlEvent?.Invoke(this, e);
         }
 
         /// <summary>
@@ -106,7 +103,7 @@ namespace valreza.Installer.WinForm.Forms.UserControls
         (
             Manifest captureThisManifest,
             GuardUcSql inputGuardUcSql,
-            SqlCore inputSqlcore,
+            SqlCore inputSqlCore,
             GuardSql guardSql
         )
         {
@@ -115,7 +112,7 @@ namespace valreza.Installer.WinForm.Forms.UserControls
                 CaptureThisManifest = captureThisManifest;
                 GuardUcSql = inputGuardUcSql;
                 GuardSql = guardSql;
-                SqlCore = inputSqlcore;
+                SqlCore = inputSqlCore;
                 SqlDataSource = new SqlDataSource();
 
                 // Initializes the components of the control UcSQL
@@ -143,7 +140,7 @@ namespace valreza.Installer.WinForm.Forms.UserControls
                 }
 
                 // Receives the result of the SQL connection check by event
-                GuardSql.GuardCheckSqlConnectionAndAdminLogin.OnCheckValidation += GuardCheckSqlGuardCheckSqlConnectionOnGuardCheckValidation;
+                GuardSql.GuardCheckSqlConnectionAndAdminLogin.OnCheckValidation += GuardCheckSqlConnectionAndAdminLoginOnCheckValidation;
             }
             catch (Exception e)
             {
@@ -238,7 +235,7 @@ namespace valreza.Installer.WinForm.Forms.UserControls
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void GuardCheckSqlGuardCheckSqlConnectionOnGuardCheckValidation(object sender, EventArgs e)
+        private void GuardCheckSqlConnectionAndAdminLoginOnCheckValidation(object sender, EventArgs e)
         {
             try
             {
@@ -470,8 +467,7 @@ namespace valreza.Installer.WinForm.Forms.UserControls
         {
             // Checked is always true and Step is always Files. Both the valid path and the
             // external download path use this.
-            TabChangeEvent AddFilesEvent = new TabChangeEvent { Checked = true, Step = EnumStep.Files };
-            OnSqlCheckFinished(AddFilesEvent);
+            OnSqlCheckFinished(new TabChangeEvent { Checked = true, Step = EnumStep.Files });
         }
 
         /// <summary>

@@ -143,17 +143,15 @@ namespace valreza.Installer.WinForm.Forms.UserControls
 
         #endregion
 
-        #region Priate Functions
+        #region Private Functions
 
         private void RaiseEvent()
         {
-            TabChangeEvent e = new TabChangeEvent
+            OnCreatedTaskEvent(new TabChangeEvent
             {
                 Checked = true,
                 Step = EnumStep.InstallFinished
-            };
-
-            OnCreatedTaskEvent(e);
+            });
         }
 
         #endregion

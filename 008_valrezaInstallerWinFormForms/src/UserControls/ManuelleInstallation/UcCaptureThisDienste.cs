@@ -38,8 +38,7 @@ namespace valreza.Installer.WinForm.Forms.UserControls.ManuelleInstallation
 
         private void RaiseEvent()
         {
-            var ev = new TabChangeEvent { Checked = true, Step = EnumStep.InstallCaptureThisDienste };
-            OnSqlCheckFinished(ev);
+            OnClosedCaptureThisDiensteEvent(new TabChangeEvent { Checked = true, Step = EnumStep.InstallCaptureThisDienste });
         }
         
         public void StartInstallServices()
@@ -128,11 +127,9 @@ namespace valreza.Installer.WinForm.Forms.UserControls.ManuelleInstallation
 
         public delegate void StartEventHandler(object sender, TabChangeEvent e);
 
-        protected virtual void OnSqlCheckFinished(TabChangeEvent e)
+        protected virtual void OnClosedCaptureThisDiensteEvent(TabChangeEvent e)
         {
-            // The local copy keeps the null check and the call on the same delegate.
-            StartEventHandler handler = ClosedCaptureThisDiensteEvent;
-            handler?.Invoke(this, e);
+            ClosedCaptureThisDiensteEvent?.Invoke(this, e);
         }
     }
 }

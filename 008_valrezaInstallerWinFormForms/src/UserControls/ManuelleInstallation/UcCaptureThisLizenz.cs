@@ -60,10 +60,9 @@ namespace valreza.Installer.WinForm.Forms.UserControls.ManuelleInstallation
 
         public delegate void StartEventHandler(object sender, TabChangeEvent e);
 
-        protected virtual void OnSqlCheckFinished(TabChangeEvent e)
+        protected virtual void OnClosedCaptureThisLizenzEvent(TabChangeEvent e)
         {
-            StartEventHandler handler = this.ClosedCaptureThisLizenzEvent;
-            handler?.Invoke(this, e);
+            ClosedCaptureThisLizenzEvent?.Invoke(this, e);
         }
         
         private void StartProcessTimer()
@@ -99,9 +98,8 @@ namespace valreza.Installer.WinForm.Forms.UserControls.ManuelleInstallation
                 // Disposing the timer first stops further polls, so the exit is normally reported
                 // once.
                 this.StopProcessTimer();
-                var ev = new TabChangeEvent { Checked = true, Step = EnumStep.InstallLizenzTool };
                 LoggingInstaller.LogDebug($"RaiseEvent {EnumStep.InstallLizenzTool}", Log);
-                this.OnSqlCheckFinished(ev);
+                this.OnClosedCaptureThisLizenzEvent(new TabChangeEvent { Checked = true, Step = EnumStep.InstallLizenzTool });
             }
             catch (Exception ex)
             {

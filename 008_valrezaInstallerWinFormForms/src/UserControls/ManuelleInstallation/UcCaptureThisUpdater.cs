@@ -41,7 +41,7 @@ namespace valreza.Installer.WinForm.Forms.UserControls.ManuelleInstallation
                 var parameter = "/autoRun /close";
                 // Logged before the checks, so the attempted command line is recorded even if a
                 // check or the start throws.
-                LoggingInstaller.LogInfo("CT! Updater starten: " + path + "\\" + filename + " " + parameter, (ILog)null);
+                LoggingInstaller.LogInfo("CT! Updater starten: " + path + "\\" + filename + " " + parameter, null);
                 Checker.StringParameter(path);
                 Checker.StringParameter(filename);
                 var commandline = new ClsExe(path, filename, parameter);
@@ -62,10 +62,9 @@ namespace valreza.Installer.WinForm.Forms.UserControls.ManuelleInstallation
 
         public delegate void StartEventHandler(object sender, TabChangeEvent e);
 
-        protected virtual void OnSqlCheckFinished(TabChangeEvent e)
+        protected virtual void OnClosedCaptureThisUpdaterEvent(TabChangeEvent e)
         {
-            StartEventHandler handler = ClosedCaptureThisUpdaterEvent;
-            handler?.Invoke(this, e);
+            ClosedCaptureThisUpdaterEvent?.Invoke(this, e);
         }
         
         private void StartProcessTimer()
@@ -101,9 +100,8 @@ namespace valreza.Installer.WinForm.Forms.UserControls.ManuelleInstallation
                 // Stopping the timer before raising keeps later ticks from reporting the same exit
                 // again.
                 this.StopProcessTimer();
-                var ev = new TabChangeEvent { Checked = true, Step = EnumStep.InstallUpdater };
                 LoggingInstaller.LogDebug($"RaiseEvent {EnumStep.InstallUpdater}", Log);
-                this.OnSqlCheckFinished(ev);
+                this.OnClosedCaptureThisUpdaterEvent(new TabChangeEvent { Checked = true, Step = EnumStep.InstallUpdater });
             }
             catch (Exception ex)
             {

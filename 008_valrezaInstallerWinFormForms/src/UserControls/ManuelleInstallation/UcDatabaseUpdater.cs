@@ -43,7 +43,7 @@ namespace valreza.Installer.WinForm.Forms.UserControls.ManuelleInstallation
 
         #region Events
 
-        protected virtual void OnSqlCheckFinished(TabChangeEvent e)
+        protected virtual void OnClosedCaptureThisUpdaterEvent(TabChangeEvent e)
         {
 
             ClosedCaptureThisUpdaterEvent?.Invoke(this, e);
@@ -89,14 +89,12 @@ namespace valreza.Installer.WinForm.Forms.UserControls.ManuelleInstallation
                 // Stopped before reporting so that later ticks do not raise the event a second
                 // time.
                 StopProcessTimer();
-                TabChangeEvent e = new TabChangeEvent
+                LoggingInstaller.LogDebug($"RaiseEvent {EnumStep.CtUpdater}", Log);
+                OnClosedCaptureThisUpdaterEvent(new TabChangeEvent
                 {
                     Checked = true,
                     Step = EnumStep.CtUpdater
-                };
-
-                LoggingInstaller.LogDebug($"RaiseEvent {EnumStep.CtUpdater}", Log);
-                OnSqlCheckFinished(e);
+                });
             }
             catch (Exception e)
             {

@@ -161,7 +161,7 @@ namespace valreza.Installer.WinForm.Forms.UserControls.ManuelleInstallation
                                                @"\NLT-Installer";
                 Checker.StringParameter(dstPath);
 
-                ClsExe nuanceExe = new ClsExe(dstPath ?? "", CaptureThisManifest.Config.FtpPath.Nuance.SetupInstallerName);
+                ClsExe nuanceExe = new ClsExe(dstPath, CaptureThisManifest.Config.FtpPath.Nuance.SetupInstallerName);
                 nuanceExe.StartExe();
 
                 _currentProcess = nuanceExe.CurrentProcess;
@@ -208,7 +208,7 @@ namespace valreza.Installer.WinForm.Forms.UserControls.ManuelleInstallation
                 LoggingInstaller.LogDebug(dstPath + $@"\{CaptureThisManifest.InstallerFiles.NuancePackages.CRedistributable.FileName} wird gestartet", Log);
                 Checker.StringParameter(dstPath);
 
-                ClsExe nuanceExe = new ClsExe(dstPath ?? "", CaptureThisManifest.InstallerFiles.NuancePackages.CRedistributable.FileName);
+                ClsExe nuanceExe = new ClsExe(dstPath, CaptureThisManifest.InstallerFiles.NuancePackages.CRedistributable.FileName);
                 nuanceExe.StartExe();
 
                 _currentProcess?.Dispose();
@@ -227,7 +227,7 @@ namespace valreza.Installer.WinForm.Forms.UserControls.ManuelleInstallation
         /// <summary>
         /// Despite its name, this raises ClosedNuanceEvent.
         /// </summary>
-        protected virtual void OnSqlCheckFinished(TabChangeEvent e)
+        protected virtual void OnClosedNuanceEvent(TabChangeEvent e)
         {
             ClosedNuanceEvent?.Invoke(this, e);
         }
@@ -271,9 +271,8 @@ namespace valreza.Installer.WinForm.Forms.UserControls.ManuelleInstallation
             {
                 StopProcessTimer();
                 // RaiseFromStep is left null. Checked true marks the OCR step as done.
-                TabChangeEvent tabChangeEvent = new TabChangeEvent{ Checked = true, Step = EnumStep.CheckNuance};
                 LoggingInstaller.LogDebug($@"RaiseEvent {EnumStep.CheckNuance}", Log);
-                OnSqlCheckFinished(tabChangeEvent);
+                OnClosedNuanceEvent(new TabChangeEvent{ Checked = true, Step = EnumStep.CheckNuance});
             }
             catch (Exception ex)
             {

@@ -46,7 +46,7 @@ namespace valreza.Installer.WinForm.Forms.UserControls.ManuelleInstallation
 
         #region Events and Delegates
 
-        protected virtual void OnSqlCheckFinished(TabChangeEvent e)
+        protected virtual void OnClosedCaptureThisLizenzEvent(TabChangeEvent e)
         {
             ClosedCaptureThisLizenzEvent?.Invoke(this, e);
         }
@@ -103,14 +103,12 @@ namespace valreza.Installer.WinForm.Forms.UserControls.ManuelleInstallation
                 // The timer is stopped before the event so that later ticks do not report the step
                 // again.
                 StopProcessTimer();
-                TabChangeEvent e = new TabChangeEvent
+                LoggingInstaller.LogDebug($"RaiseEvent {EnumStep.CtLicence}", Log);
+                OnClosedCaptureThisLizenzEvent(new TabChangeEvent
                 {
                     Checked = true,
                     Step = EnumStep.CtLicence
-                };
-
-                LoggingInstaller.LogDebug($"RaiseEvent {EnumStep.CtLicence}", Log);
-                OnSqlCheckFinished(e);
+                });
             }
             catch (Exception e)
             {
@@ -131,7 +129,7 @@ namespace valreza.Installer.WinForm.Forms.UserControls.ManuelleInstallation
                 Checker.StringParameter(serverPath);
 
                 // No command-line arguments are passed.
-                var exe = new ClsExe(serverPath ?? "",  "LicensingTool38.exe", null);
+                var exe = new ClsExe(serverPath, "LicensingTool38.exe", null);
                 exe.StartExe();
                 _captureThisLizenzProcess = exe.CurrentProcess;
                 // The wait is done by polling. This method returns right after the launch and

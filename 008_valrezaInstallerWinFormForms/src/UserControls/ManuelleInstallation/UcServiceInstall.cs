@@ -46,7 +46,7 @@ namespace valreza.Installer.WinForm.Forms.UserControls.ManuelleInstallation
 
         #region Events and Delegates
 
-        protected virtual void OnSqlCheckFinished(TabChangeEvent e)
+        protected virtual void OnClosedCaptureThisDiensteEvent(TabChangeEvent e)
         {
             ClosedCaptureThisDiensteEvent?.Invoke(this, e);
         }
@@ -71,13 +71,11 @@ namespace valreza.Installer.WinForm.Forms.UserControls.ManuelleInstallation
 
         private void RaiseEvent()
         {
-            TabChangeEvent e = new TabChangeEvent
-                {
-                    Checked = true,
-                    Step = EnumStep.CtServices
-                };
-
-            OnSqlCheckFinished(e);
+            OnClosedCaptureThisDiensteEvent(new TabChangeEvent
+            {
+                Checked = true,
+                Step = EnumStep.CtServices
+            });
         }
 
         #endregion
