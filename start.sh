@@ -3,7 +3,7 @@
 # FTP, download API), gives it a display from Xvfb when there is none, and runs it from its
 # output folder, where it reads CaptureThisConfig.json and writes Download/ and log/.
 cd "$(dirname "$0")"
-out=008_valrezaInstallerWinFormForms/bin/Debug/net48
+out=valreza.Installer.WinForm/bin/Debug/net48
 [ -f "$out/valreza.Installer.WinForm.exe" ] || dotnet build valreza.Installer.slnx -nologo -v q || exit 1
 stubs/start-standins.sh || exit 1
 # the forms' default font, with the metrics their layouts were made for

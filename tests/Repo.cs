@@ -11,7 +11,7 @@ namespace valreza.Installer.Tests
     {
         public static string Root => Path.GetFullPath(Path.Combine(typeof(Repo).Assembly.Location, "..", "..", "..", "..", ".."));
 
-        public static string ShippedConfig => Path.Combine(Root, "008_valrezaInstallerWinFormForms", "CaptureThisConfig.json");
+        public static string ShippedConfig => Path.Combine(Root, "valreza.Installer.WinForm", "CaptureThisConfig.json");
 
         /// <summary>
         /// The config that ships with the program, read through its own loader in the working
