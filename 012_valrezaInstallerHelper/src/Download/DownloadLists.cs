@@ -60,7 +60,7 @@ namespace valreza.Installer.Helper.Download
             }
             catch (Exception e)
             {
-                FailedOverFtp(e);
+                RecordFtpFailure(e);
             }
         }
 
@@ -96,7 +96,7 @@ namespace valreza.Installer.Helper.Download
             }
             catch (Exception e)
             {
-                FailedOverFtp(e);
+                RecordFtpFailure(e);
             }
         }
 
@@ -125,7 +125,7 @@ namespace valreza.Installer.Helper.Download
             }
         }
 
-        private void FailedOverFtp(Exception e)
+        private void RecordFtpFailure(Exception e)
         {
             FtpConnectionFailed = true;
             LoggingInstaller.LogError(e, Log);

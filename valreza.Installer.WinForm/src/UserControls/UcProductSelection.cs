@@ -21,7 +21,6 @@ using valreza.Installer.WinForm.Properties;
 using System.Timers;
 using valreza.Installer.Logging;
 using log4net;
-using valreza.Installer.Helper.VersionChecker;
 using valreza.Installer.Services;
 using DevExpress.XtraEditors;
 

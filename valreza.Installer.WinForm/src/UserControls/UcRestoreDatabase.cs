@@ -5,7 +5,6 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using valreza.Installer.Helper;
 using valreza.Installer.Helper.Manifest;
-using valreza.Installer.Interfaces.Events;
 using valreza.Installer.Interfaces.Enums;
 using valreza.Installer.Logging;
 using valreza.Installer.SqlCore;
